@@ -1,0 +1,10 @@
+namespace PluginProxy
+{
+    /// <summary>
+    /// Default value is Audio, the first member.
+    /// </summary>
+    public enum PluginMediaType
+    {
+        Audio,Image,Video
+    }
+}

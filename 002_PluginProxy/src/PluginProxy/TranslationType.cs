@@ -1,0 +1,10 @@
+namespace PluginProxy
+{
+    /// <summary>
+    /// Default value is Broadcast, the first member.
+    /// </summary>
+    public enum TranslationType
+    {
+        Broadcast , VoD,Stream
+    }
+}

@@ -1,0 +1,198 @@
+using Ionic.Zip;
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace Updater
+{
+    public class CUpdater
+    {
+        public readonly string NewVersion;
+        public string[] SaveFiles;
+        private string _temp;
+        private AppUpdater.Form1 updForm;
+        private string _updver;
+        private string _curver;
+        private bool _console;
+
+        public bool Check()
+        {
+            _curver = _curver.Replace(".", "").Trim();
+            _updver = _updver.Replace(".", "").Trim();
+            int cur = int.Parse(_curver);
+            int upd = int.Parse(_updver);
+            return true;
+        }
+
+        public string ExeDir => Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
+
+        public string TemplDir
+        {
+            get
+            {
+                if (string.IsNullOrEmpty(_temp))
+                {
+                    try
+                    {
+                        _temp = Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User);
+                    }
+                    catch (Exception)
+                    {
+                        _temp = ExeDir + "/temp";
+                        if (!Directory.Exists(_temp))
+                        {
+                            Directory.CreateDirectory(_temp);
+                        }
+                    }
+                }
+                return _temp;
+            }
+        }
+        public void DownloadUpd()
+        {
+            if (!_console)
+            {
+                updForm = new AppUpdater.Form1();
+                updForm.Show();
+            }
+            WebRequest request = WebRequest.Create("http://203.0.113.10:12345/distr/P2pProxy.zip");
+            WebResponse response = request.GetResponse();
+            if (!_console)
+            {
+                updForm.SetTotalSize((ulong)response.ContentLength);
+            }
+            Stream dataStream = response.GetResponseStream();
+            Byte[] buff = new byte[0xFFFF];
+            var fs =
+                Environment.OSVersion.Platform == PlatformID.Win32NT
+                    ? new FileStream(TemplDir + "/P2pProxy.zip", FileMode.Create, FileAccess.Write)
+                    : new FileStream("/tmp/P2pProxy.zip", FileMode.Create, FileAccess.Write);
+            int loaded = 0;
+
+            if (dataStream != null)
+            {
+                int readed = dataStream.Read(buff, 0, 0xFFFF);
+                while (readed > 0)
+                {
+                    fs.Write(buff, 0, readed);
+                    loaded += readed;
+                    if (!_console)
+                    {
+                        updForm.SetProgress(updForm.GetProgress() + (ulong)readed);
+                    }
+                    else
+                    {
+                        Console.WriteLine("Загрузка обновления: {0}/{1}", loaded, response.ContentLength);
+                    }
+                    readed = dataStream.Read(buff, 0, 65535);
+                }
+                fs.Close();
+            }
+            if (!_console)
+            {
+                updForm.Close();
+            }
+        }
+        public void Update()
+        {
+            try
+            {
+                Directory.CreateDirectory(ExeDir + "/backup");
+                var backupDir = new Uri(ExeDir + "/backup").LocalPath;
+                foreach (var file in Directory.GetFiles(ExeDir))
+                {
+                    File.Copy(file, ExeDir + "/backup/" + Path.GetFileName(file), true);
+                }
+                foreach (var dir in Directory.GetDirectories(ExeDir))
+                {
+                    if (
+                        dir.Equals(backupDir, StringComparison.OrdinalIgnoreCase)
+                        )
+                        continue;
+                    if (Directory.Exists(ExeDir + "/backup/" + Path.GetFileName(dir)))
+                    {
+                        Directory.Delete(ExeDir + "/backup/" + Path.GetFileName(dir), true);
+                    }
+                    Directory.Move(dir, ExeDir + "/backup/" + Path.GetFileName(dir));
+                }
+            }
+            catch { }
+            try
+            {
+                var zip =
+                    Environment.OSVersion.Platform == PlatformID.Win32NT
+                        ? new ZipFile(TemplDir + "/P2pProxy.zip")
+                        : new ZipFile("/tmp/P2pProxy.zip");
+                zip.FlattenFoldersOnExtract = false;
+                zip.ExtractProgress += zip_ExtractProgress;
+                zip.ZipError += zip_ZipError;
+
+                zip.TempFileFolder = TemplDir;
+                Directory.SetCurrentDirectory(TemplDir);
+
+                zip.ZipErrorAction = ZipErrorAction.Skip;
+                zip.ExtractExistingFile = ExtractExistingFileAction.OverwriteSilently;
+                foreach (var e in zip)
+                {
+                    if (File.Exists(ExeDir + "/" + e.FileName))
+                    {
+                        try
+                        {
+                            File.Delete(ExeDir + "/" + e.FileName);
+                        }
+                        catch (Exception)
+                        {
+                            continue;
+                        }
+                    }
+                    e.Extract(ExeDir);
+                }
+                zip.ExtractAll(ExeDir, ExtractExistingFileAction.OverwriteSilently);
+                zip.Dispose();
+                GC.Collect();
+                File.Delete(TemplDir + "/P2pProxy.zip");
+            }
+            catch (Exception) { }
+        }
+
+        private void zip_ZipError(object sender, ZipErrorEventArgs e)
+        {
+        }
+
+        private void zip_ExtractProgress(object sender, ExtractProgressEventArgs e)
+        {
+        }
+        public CUpdater(bool console = false)
+        {
+            try
+            {
+                _console = console;
+                WebClient client = new WebClient();
+
+                string newVerInfo = client.DownloadString("http://203.0.113.10:12345/distr/version.txt");
+                _updver = newVerInfo;
+                _curver = FileVersionInfo.GetVersionInfo(ExeDir + (console ? "/P2pProxy_console.exe" : "/P2pProxy_win.exe")).FileVersion;
+            }
+            catch (Exception)
+            {
+                _curver = "1";
+                _updver = _curver;
+            }
+        }
+    }
+
+    public struct UpdFile
+    {
+        public string Name;
+        public ulong Size;
+        public ProcedureType Procedure;
+
+        public enum ProcedureType
+        {
+            Unpack, Copy
+        }
+    }
+}
