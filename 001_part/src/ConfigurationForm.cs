@@ -103,17 +103,17 @@ public class ConfigurationForm : Form
         cacheLimitLabel.Text = Module.c(63244, 64876, 26);
         localPortLabel.Text = AppContext.f[Module.c(44011, 44278, 10)];
 
-        addressBox.Text = AppContext.e.b(Module.c(16523, 18617, 8), Module.c(54163, 53620, 152), Module.c(48013, 47489, 85));
-        serverPortBox.Text = AppContext.e.a(Module.c(44705, 47164, 57), Module.c(43337, 44751, 125), 8081).ToString();
+        addressBox.Text = AppContext.e.b(Module.c(21701, 23997, 142), Module.c(9667, 9398, 81), Module.c(48013, 47489, 85));
+        serverPortBox.Text = AppContext.e.a(Module.c(70383, 73765, 175), Module.c(70141, 74054, 28), 8081).ToString();
 
         string password = string.Empty;
         try
         {
-            string encrypted = AppContext.e.b(Module.c(56303, 55748, 126), Module.c(61721, 63113, 68), Module.c(17671, 17026, 203));
+            string encrypted = AppContext.e.b(Module.c(60508, 59145, 17), Module.c(26788, 25382, 128), Module.c(17671, 17026, 203));
             // The key material is Environment.MachineName, the same as in the Encrypt call in
             // okButton_Click. Any exception is swallowed, so a missing or unreadable value leaves
             // password empty and falls through to the default below.
-            password = CryptoLibrary.CryptoHelper.Decrypt<AesCryptoServiceProvider>(encrypted, Environment.MachineName, Module.c(43467, 43969, 12));
+            password = CryptoLibrary.CryptoHelper.Decrypt<AesCryptoServiceProvider>(encrypted, Environment.MachineName, Module.c(40587, 44256, 2));
         }
         catch
         {
@@ -131,16 +131,16 @@ public class ConfigurationForm : Form
 
         // LocalPath turns the file URI built from AppContext.c() into a plain filesystem path for
         // display.
-        directoryBox.Text = AppContext.e.b(Module.c(71056, 70129, 168), Module.c(70143, 70781, 31), new Uri(string.Concat(AppContext.c(), Module.c(71180, 73835, 0))).LocalPath);
+        directoryBox.Text = AppContext.e.b(Module.c(17788, 19825, 10), Module.c(33040, 37042, 119), new Uri(string.Concat(AppContext.c(), Module.c(71180, 73835, 0))).LocalPath);
 
-        enginePort = AppContext.e.a(Module.c(20707, 22007, 213), Module.c(59126, 61503, 34), 4212);
+        enginePort = AppContext.e.a(Module.c(1506, 1373, 132), Module.c(62034, 63978, 148), 4212);
         enginePortBox.Text = enginePort.ToString();
-        apiPort = AppContext.e.a(Module.c(34743, 36625, 111), Module.c(29109, 30010, 87), 5000);
+        apiPort = AppContext.e.a(Module.c(60529, 58266, 165), Module.c(23669, 21433, 19), 5000);
         apiPortBox.Text = apiPort.ToString();
-        sourcePort = AppContext.e.a(Module.c(28574, 31542, 118), Module.c(25040, 28041, 55), 0);
+        sourcePort = AppContext.e.a(Module.c(1192, 3065, 183), Module.c(9507, 11345, 145), 0);
         sourcePortBox.Text = sourcePort.ToString();
 
-        string certificate = AppContext.e.b(Module.c(47608, 46526, 146), Module.c(34048, 36943, 87), null);
+        string certificate = AppContext.e.b(Module.c(49189, 53210, 182), Module.c(48946, 52706, 254), null);
         if (string.IsNullOrEmpty(certificate))
         {
             certificateCheckBox.Checked = false;
@@ -148,15 +148,15 @@ public class ConfigurationForm : Form
         else
         {
             certificateBox.Text = certificate;
-            certificateCheckBox.Checked = AppContext.e.c(Module.c(16032, 18892, 134), Module.c(16315, 19410, 103), false);
+            certificateCheckBox.Checked = AppContext.e.c(Module.c(65772, 69961, 173), Module.c(45012, 49222, 104), false);
         }
 
-        localPortBox.Text = AppContext.e.a(Module.c(56428, 55142, 57), Module.c(67897, 66710, 122), 5554).ToString();
+        localPortBox.Text = AppContext.e.a(Module.c(3095, 1112, 0), Module.c(38813, 38329, 217), 5554).ToString();
 
         if (context != null)
             profileComboBox.Items.AddRange(context.h.u().Select(profile => profile.k).ToArray());
 
-        if (!context.g())
+        if (!context.i())
         {
             profileLabel.Enabled = false;
             profileComboBox.Enabled = false;
@@ -165,7 +165,7 @@ public class ConfigurationForm : Form
             removeProfileButton.Enabled = false;
         }
 
-        cacheLimitBox.Text = AppContext.e.a(Module.c(54245, 57397, 235), Module.c(64135, 62842, 83), 60).ToString();
+        cacheLimitBox.Text = AppContext.e.a(Module.c(24235, 28446, 112), Module.c(34568, 34142, 211), 60).ToString();
         factorNumeric.Text = AppContext.e.b(Module.c(54206, 57448, 52), Module.c(65595, 68844, 182), Module.c(38667, 37215, 93));
         bufferNumeric.Text = AppContext.e.b(Module.c(40889, 44212, 137), Module.c(43539, 42597, 147), Module.c(64185, 62942, 135));
         identifierBox.Text = AppContext.e.b(Module.c(47048, 46328, 44), Module.c(40664, 43569, 131), Guid.NewGuid().ToString());
@@ -176,7 +176,7 @@ public class ConfigurationForm : Form
         languageComboBox.DataSource = bindingSource;
         languageComboBox.DisplayMember = Module.c(19167, 17957, 68);
         languageComboBox.ValueMember = Module.c(32973, 35430, 125);
-        string language = AppContext.e.b(Module.c(21956, 21376, 131), Module.c(45984, 49429, 199), Module.c(17543, 19929, 58));
+        string language = AppContext.e.b(Module.c(18167, 17950, 107), Module.c(1515, 1749, 118), Module.c(17543, 19929, 58));
         // The ComboBox is bound to the dictionary, so SelectedItem must be one of its KeyValuePair
         // entries. okButton_Click casts it back to that type. If the fallback key is also absent,
         // First throws InvalidOperationException.
@@ -184,8 +184,8 @@ public class ConfigurationForm : Form
             ? languages.First(pair => pair.Key == language)
             : languages.First(pair => pair.Key == Module.c(17177, 24302, 0));
 
-        extraBox.Text = AppContext.e.b(Module.c(5548, 7895, 119), Module.c(37125, 39717, 150), Module.c(34221, 36516, 163));
-        storageOptionCheckBox.Checked = AppContext.e.c(Module.c(60778, 59076, 162), Module.c(40215, 38656, 33), true);
+        extraBox.Text = AppContext.e.b(Module.c(68124, 66311, 25), Module.c(46159, 48279, 100), Module.c(34221, 36516, 163));
+        storageOptionCheckBox.Checked = AppContext.e.c(Module.c(289, 3776, 49), Module.c(29201, 31627, 215), true);
     }
 
     private void cancelButton_Click(object sender, EventArgs e)
@@ -265,12 +265,12 @@ public class ConfigurationForm : Form
         {
             var codes = new Dictionary<string, int>(7);
             codes.Add(Module.c(55114, 55566, 41), 0);
-            codes.Add(Module.c(41304, 44837, 225), 1);
+            codes.Add(Module.c(69615, 66075, 196), 1);
             codes.Add(Module.c(2018, 1544, 166), 2);
-            codes.Add(Module.c(31229, 29746, 158), 3);
-            codes.Add(Module.c(31670, 29198, 200), 4);
+            codes.Add(Module.c(27944, 32366, 119), 3);
+            codes.Add(Module.c(29364, 25332, 19), 4);
             codes.Add(Module.c(46531, 47126, 147), 5);
-            codes.Add(Module.c(54227, 55849, 23), 6);
+            codes.Add(Module.c(59724, 64237, 4), 6);
             nameCodes = codes;
         }
         int code;

@@ -287,7 +287,7 @@ public class RecordsForm : Form
 
     private void OnProccess(object sender, EventArgs e)
     {
-        if (!appContext.g())
+        if (!appContext.i())
         {
             MessageBox.Show(Module.c(61975, 61519, 253));
             // Close is posted rather than called so the form closes after Load has returned, not

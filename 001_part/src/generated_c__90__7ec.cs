@@ -295,7 +295,7 @@ public class KeyMapper
     {
         // Maps the value computed from name to a type name. Names that give the same value always
         // get the same result.
-        int num1 = Module.b(name);
+        int num1 = Module.ComputeCrc32(name);
 
         if (num1 == -33961527)
         {

@@ -5,7 +5,7 @@ using System.Resources;
 using System.Text;
 using PluginProxy;
 
-class Module
+partial class Module
 {
     public static object PrimaryHandle;
     public static object SecondaryHandle;
@@ -116,3 +116,11 @@ public class PluginResources
         return key;
     }
 }
+
+public class WinPluginResources : PluginResources { }
+
+public class ConsolePluginResources : PluginResources { }
+
+public class ProxyPluginResources : PluginResources { }
+
+public class GuiPluginResources : PluginResources { }

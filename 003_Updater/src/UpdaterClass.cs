@@ -24,8 +24,14 @@ namespace Updater
             _updver = _updver.Replace(".", "").Trim();
             int cur = int.Parse(_curver);
             int upd = int.Parse(_updver);
-            return true;
+            return upd > cur;
         }
+
+        /// <summary>
+        /// The update server's base address; the environment variable P2PPROXY_UPDATE_URL points it
+        /// elsewhere.
+        /// </summary>
+        public static string ServerUrl => Environment.GetEnvironmentVariable("P2PPROXY_UPDATE_URL") ?? "http://203.0.113.10:12345/distr/";
 
         public string ExeDir => Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 
@@ -37,7 +43,7 @@ namespace Updater
                 {
                     try
                     {
-                        _temp = Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User);
+                        _temp = Environment.GetEnvironmentVariable("TEMP", EnvironmentVariableTarget.User) ?? Path.GetTempPath();
                     }
                     catch (Exception)
                     {
@@ -58,7 +64,7 @@ namespace Updater
                 updForm = new AppUpdater.Form1();
                 updForm.Show();
             }
-            WebRequest request = WebRequest.Create("http://203.0.113.10:12345/distr/P2pProxy.zip");
+            WebRequest request = WebRequest.Create(ServerUrl + "P2pProxy.zip");
             WebResponse response = request.GetResponse();
             if (!_console)
             {
@@ -172,7 +178,7 @@ namespace Updater
                 _console = console;
                 WebClient client = new WebClient();
 
-                string newVerInfo = client.DownloadString("http://203.0.113.10:12345/distr/version.txt");
+                string newVerInfo = client.DownloadString(ServerUrl + "version.txt");
                 _updver = newVerInfo;
                 _curver = FileVersionInfo.GetVersionInfo(ExeDir + (console ? "/P2pProxy_console.exe" : "/P2pProxy_win.exe")).FileVersion;
             }

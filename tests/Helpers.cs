@@ -1,0 +1,142 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Security.Cryptography;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+static class Ui
+{
+    /// <summary>
+    /// The build's output folder, where the programs stand.
+    /// </summary>
+    public static readonly string Bin = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(Ui).Assembly.Location), "../../bin"));
+
+    /// <summary>
+    /// Runs window code on a thread of its own, as the program's UI thread, and rethrows its failure.
+    /// </summary>
+    public static void Run(Action action)
+    {
+        Exception error = null;
+        var thread = new Thread(() =>
+        {
+            try { action(); }
+            catch (Exception e) { error = e; }
+        });
+        thread.SetApartmentState(ApartmentState.STA);
+        thread.Start();
+        thread.Join();
+        if (error != null)
+            throw new Exception("UI thread failed", error);
+    }
+
+    public static T Get<T>(object owner, string name)
+    {
+        return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+    }
+
+    public static void Call(object owner, string name, params object[] arguments)
+    {
+        owner.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, arguments);
+    }
+
+    /// <summary>
+    /// Handles window events until the condition holds or the seconds are over.
+    /// </summary>
+    public static bool Pump(Func<bool> until, double seconds = 10)
+    {
+        DateTime end = DateTime.Now.AddSeconds(seconds);
+        while (!until() && DateTime.Now < end)
+        {
+            Application.DoEvents();
+            Thread.Sleep(20);
+        }
+        return until();
+    }
+
+    /// <summary>
+    /// Does what a user does in the next window that opens and matches, while a modal window's own
+    /// message loop runs; it gives the text of that window.
+    /// </summary>
+    public static Func<string> Answer(Func<Form, bool> match, Action<Form> act)
+    {
+        string text = null;
+        var timer = new System.Windows.Forms.Timer { Interval = 50 };
+        timer.Tick += delegate
+        {
+            Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(open => open.Visible && match(open));
+            if (form == null)
+                return;
+            timer.Stop();
+            text = string.Join(" ", form.Controls.Cast<Control>().Select(control => control.Text).Concat(new[] { form.Text }));
+            act(form);
+        };
+        timer.Start();
+        return () => text;
+    }
+
+    public static Func<string> CloseMessageBox()
+    {
+        return Answer(form => form.GetType().Name == "MessageBoxForm", form => form.Close());
+    }
+
+    public static int FreePort()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        return port;
+    }
+}
+
+/// <summary>
+/// The TV service stand-in on free ports, with the program's settings pointed at it.
+/// </summary>
+public class TvService : IDisposable
+{
+    private readonly Process process;
+    public readonly int EnginePort = Ui.FreePort();
+
+    public TvService()
+    {
+        int port = Ui.FreePort();
+        process = Process.Start(new ProcessStartInfo("mono", string.Format("\"{0}/TvService.exe\" \"{0}/sample.json\" {1} {2}", Ui.Bin, port, EnginePort))
+        {
+            UseShellExecute = false,
+            RedirectStandardOutput = true
+        });
+        process.StandardOutput.ReadLine();
+        AppContext.e.d("service", "address", "http://127.0.0.1:" + port + "/");
+    }
+
+    /// <summary>
+    /// A program context logged in as the settings dialog saves the sample account.
+    /// </summary>
+    public AppContext LoggedIn()
+    {
+        AppContext.e.d(Module.c(1506, 1373, 132), Module.c(62034, 63978, 148), EnginePort.ToString());
+        AppContext.e.d(Module.c(21701, 23997, 142), Module.c(9667, 9398, 81), "viewer@example.org");
+        AppContext.e.d(Module.c(60508, 59145, 17), Module.c(26788, 25382, 128), CryptoLibrary.CryptoHelper.Encrypt<AesCryptoServiceProvider>("secret", Environment.MachineName, Module.c(40587, 44256, 2)));
+        var context = new AppContext();
+        Assert.True(context.i());
+        return context;
+    }
+
+    public void Dispose()
+    {
+        process.Kill();
+    }
+}
+
+[CollectionDefinition("TV service")]
+public class TvServiceCollection : ICollectionFixture<TvService>
+{
+}

@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Windows.Forms;
+using Xunit;
+
+public class SettingsTests
+{
+    private static readonly string Folder = new Uri(AppContext.c()).LocalPath;
+
+    [Fact]
+    public void OkSavesAndANewDialogShowsTheSavedValues()
+    {
+        Directory.CreateDirectory(Path.Combine(Folder, "lang"));
+        File.WriteAllText(Path.Combine(Folder, "lang", "xx.txt"), "");
+        Ui.Run(() =>
+        {
+            var context = new AppContext();
+            var form = new ConfigurationForm(context);
+            form.Show();
+            Ui.Get<TextBox>(form, "apiPortBox").Text = "5123";
+            Ui.Get<TextBox>(form, "directoryBox").Text = "/tmp/p2p-records";
+            Ui.Get<TextBox>(form, "passwordBox").Text = "pass word";
+            var languages = Ui.Get<ComboBox>(form, "languageComboBox");
+            languages.SelectedItem = languages.Items.Cast<KeyValuePair<string, string>>().First(language => language.Key == "xx");
+            Ui.Get<Button>(form, "okButton").PerformClick();
+            form.Close();
+            Assert.False(ConfigurationForm.IsBusy);
+
+            var again = new ConfigurationForm(context);
+            again.Show();
+            Assert.Equal("5123", Ui.Get<TextBox>(again, "apiPortBox").Text);
+            Assert.Equal("/tmp/p2p-records", Ui.Get<TextBox>(again, "directoryBox").Text);
+            Assert.Equal("pass word", Ui.Get<TextBox>(again, "passwordBox").Text);
+            Assert.Equal("xx", ((KeyValuePair<string, string>)Ui.Get<ComboBox>(again, "languageComboBox").SelectedItem).Key);
+            Assert.NotEqual("pass word", File.ReadAllText(Path.Combine(Folder, "settings.ini")).Split('\n').First(line => line.StartsWith(Module.c(60508, 59145, 17))));
+            again.Close();
+        });
+    }
+
+    [Fact]
+    public void APortOverItsCeilingAndAMissingCertificateAreCaught()
+    {
+        Ui.Run(() =>
+        {
+            var form = new ConfigurationForm(new AppContext());
+            form.Show();
+            var enginePort = Ui.Get<TextBox>(form, "enginePortBox");
+            string saved = enginePort.Text;
+            enginePort.Text = "70000";
+            Assert.Equal(saved, enginePort.Text);
+
+            string certificate = Path.GetTempFileName();
+            var certificateBox = Ui.Get<TextBox>(form, "certificateBox");
+            var certificateCheckBox = Ui.Get<CheckBox>(form, "certificateCheckBox");
+            certificateBox.Text = certificate;
+            certificateCheckBox.Checked = true;
+            Assert.True(certificateCheckBox.Checked);
+            certificateBox.Text = certificate + ".missing";
+            Assert.False(certificateCheckBox.Checked);
+            form.Close();
+        });
+    }
+
+    [Fact]
+    public void CryptoHelperRoundTripsAndFailsOnAnotherSalt()
+    {
+        string encrypted = CryptoLibrary.CryptoHelper.Encrypt<AesCryptoServiceProvider>("secret", "machine", "salt of one");
+        Assert.NotEqual("secret", encrypted);
+        Assert.Equal("secret", CryptoLibrary.CryptoHelper.Decrypt<AesCryptoServiceProvider>(encrypted, "machine", "salt of one"));
+        Assert.ThrowsAny<CryptographicException>(() => CryptoLibrary.CryptoHelper.Decrypt<AesCryptoServiceProvider>(encrypted, "machine", "salt of two"));
+    }
+
+    [Fact]
+    public void ALanguageFileGivesItsTextsAndAnUnknownKeyItself()
+    {
+        Directory.CreateDirectory(Path.Combine(Folder, "lang"));
+        File.WriteAllText(Path.Combine(Folder, "lang", "yy.txt"), "greeting=Hello there\n");
+        Assert.Equal("yy", LanguageCatalog.f()["yy"]);
+        var texts = new LanguageCatalog("yy");
+        Assert.Equal("Hello there", texts["greeting"]);
+        Assert.Equal("farewell", texts["farewell"]);
+    }
+
+    [Fact]
+    public void EveryImageResourceGivesItsImage()
+    {
+        var properties = typeof(ImageResources).GetProperties().Where(property => property.PropertyType == typeof(Icon) || property.PropertyType == typeof(Bitmap)).ToList();
+        Assert.Equal(27, properties.Count);
+        Assert.All(properties, property => Assert.NotNull(property.GetValue(null)));
+    }
+}
