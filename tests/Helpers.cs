@@ -63,28 +63,31 @@ static class Ui
 
     /// <summary>
     /// Does what a user does in the next window that opens and matches, while a modal window's own
-    /// message loop runs; it gives the text of that window.
+    /// message loop runs; it gives that window once it was there.
     /// </summary>
-    public static Func<string> Answer(Func<Form, bool> match, Action<Form> act)
+    public static Func<Form> Answer(Func<Form, bool> match, Action<Form> act)
     {
-        string text = null;
+        Form found = null;
         var timer = new System.Windows.Forms.Timer { Interval = 50 };
         timer.Tick += delegate
         {
-            Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(open => open.Visible && match(open));
-            if (form == null)
+            found = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.Visible && match(form));
+            if (found == null)
                 return;
             timer.Stop();
-            text = string.Join(" ", form.Controls.Cast<Control>().Select(control => control.Text).Concat(new[] { form.Text }));
-            act(form);
+            act(found);
         };
         timer.Start();
-        return () => text;
+        return () => found;
     }
 
+    /// <summary>
+    /// Closes the next message box and gives its message.
+    /// </summary>
     public static Func<string> CloseMessageBox()
     {
-        return Answer(form => form.GetType().Name == "MessageBoxForm", form => form.Close());
+        Func<Form> box = Answer(form => form.GetType().Name == "MessageBoxForm", form => form.Close());
+        return () => box() == null ? null : Get<string>(box(), "msgbox_text");
     }
 
     public static int FreePort()

@@ -7,9 +7,16 @@ using System.Security.Cryptography;
 using System.Windows.Forms;
 using Xunit;
 
+[Collection("TV service")]
 public class SettingsTests
 {
     private static readonly string Folder = new Uri(AppContext.c()).LocalPath;
+    private readonly TvService service;
+
+    public SettingsTests(TvService service)
+    {
+        this.service = service;
+    }
 
     [Fact]
     public void OkSavesAndANewDialogShowsTheSavedValues()
@@ -61,6 +68,32 @@ public class SettingsTests
             Assert.True(certificateCheckBox.Checked);
             certificateBox.Text = certificate + ".missing";
             Assert.False(certificateCheckBox.Checked);
+            form.Close();
+        });
+    }
+
+    [Fact]
+    public void ProfilesAreAddedOnOkOnlyKeptAcrossStartsAndRemoved()
+    {
+        File.Delete(Path.Combine(Folder, "profiles.txt"));
+        Ui.Run(() =>
+        {
+            AppContext context = service.LoggedIn();
+            var form = new ConfigurationForm(context);
+            form.Show();
+            Ui.Get<TabControl>(form, "tabControl").SelectedTab = Ui.Get<TabPage>(form, "connectionTab");
+            var profiles = Ui.Get<ComboBox>(form, "profileComboBox");
+            Ui.Answer(dialog => dialog is SettingsForm, dialog => { Ui.Get<TextBox>(dialog, "nameBox").Text = "Home"; Ui.Get<Button>(dialog, "okButton").PerformClick(); });
+            Ui.Get<Button>(form, "addProfileButton").PerformClick();
+            Ui.Answer(dialog => dialog is SettingsForm, dialog => { Ui.Get<TextBox>(dialog, "nameBox").Text = "Away"; Ui.Get<Button>(dialog, "cancelButton").PerformClick(); });
+            Ui.Get<Button>(form, "addProfileButton").PerformClick();
+            Assert.Equal(new[] { "Home" }, profiles.Items.Cast<string>());
+            Assert.Equal(new[] { "Home" }, new ProfileStore(Path.Combine(Folder, "profiles.txt")).u().Select(profile => profile.k));
+
+            profiles.SelectedItem = "Home";
+            Ui.Get<Button>(form, "removeProfileButton").PerformClick();
+            Assert.Empty(profiles.Items);
+            Assert.Empty(new AppContext().h.u());
             form.Close();
         });
     }

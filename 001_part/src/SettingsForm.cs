@@ -23,6 +23,7 @@ public class SettingsForm : Form
     private void okButton_Click(object sender, EventArgs e)
     {
         profile.k = nameBox.Text;
+        DialogResult = DialogResult.OK;
     }
 
     private void InitializeComponent()
@@ -45,7 +46,6 @@ public class SettingsForm : Form
         nameBox.Size = new Size(180, 20);
         nameBox.TabIndex = 1;
         // okButton
-        okButton.DialogResult = DialogResult.OK;
         okButton.Location = new Point(12, 40);
         okButton.Name = "okButton";
         okButton.Size = new Size(75, 23);
