@@ -64,24 +64,27 @@ public class RecordsTests
         string file = Path.Combine(folder, "record1");
         Func<long> size = () => File.Exists(file) ? new FileInfo(file).Length : 0;
 
+        Func<long> halted = () =>
+        {
+            Thread.Sleep(300);
+            long before = size();
+            Thread.Sleep(500);
+            Assert.Equal(before, size());
+            return before;
+        };
+
         record.Record();
         Assert.Equal(RecordStatus.Running, record.Status);
         Assert.True(Ui.Pump(() => size() > 8192));
         record.Pause();
         Assert.Equal(RecordStatus.Paused, record.Status);
-        Thread.Sleep(300);
-        long paused = size();
-        Thread.Sleep(500);
-        Assert.Equal(paused, size());
+        long paused = halted();
 
         record.Record();
         Assert.True(Ui.Pump(() => size() > paused + 8192));
         record.Stop();
         Assert.Equal(RecordStatus.Stopped, record.Status);
-        Thread.Sleep(300);
-        long stopped = size();
-        Thread.Sleep(500);
-        Assert.Equal(stopped, size());
+        halted();
         Assert.StartsWith("news1news1", File.ReadAllText(file));
     }
 
