@@ -57,7 +57,7 @@ static class TvService
                 answer = new { session };
             }
         }
-        else if (query["session"] != null && Sessions.Contains(query["session"]))
+        else if (query["session"] != null && HasSession(query["session"]))
         {
             var channels = data["channels"].Select(channel => new
             {
@@ -83,6 +83,12 @@ static class TvService
         byte[] body = Encoding.UTF8.GetBytes(answer == null ? "refused" : JsonConvert.SerializeObject(answer));
         context.Response.OutputStream.Write(body, 0, body.Length);
         context.Response.Close();
+    }
+
+    static bool HasSession(string session)
+    {
+        lock (Sessions)
+            return Sessions.Contains(session);
     }
 
     static void Stream(HttpListenerContext context)
