@@ -73,6 +73,8 @@ public class RecordsTests
             return before;
         };
 
+        Directory.CreateDirectory(folder);
+        File.WriteAllText(file, "an earlier run's recording");
         record.Record();
         Assert.Equal(RecordStatus.Running, record.Status);
         Assert.True(Ui.Pump(() => size() > 8192));

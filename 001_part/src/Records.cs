@@ -13,8 +13,8 @@ namespace TTVProxy
     }
 
     /// <summary>
-    /// One recording: Record appends the engine's stream of TorrentId to the file named by the key in
-    /// the folder, Pause stops writing until the next Record, Stop ends it.
+    /// One recording: the first Record writes the engine's stream of TorrentId afresh to the file named
+    /// by the key in the folder, Pause stops writing until the next Record, which appends, Stop ends it.
     /// </summary>
     public class Records
     {
@@ -27,6 +27,7 @@ namespace TTVProxy
         private readonly string folder;
         private readonly string file;
         private WebRequest request;
+        private WebRequest first;
 
         public Records(string key, string folder)
         {
@@ -40,6 +41,7 @@ namespace TTVProxy
             {
                 Status = RecordStatus.Running;
                 request = WebRequest.Create("http://127.0.0.1:" + AppContext.e.a(Module.c(1506, 1373, 132), Module.c(62034, 63978, 148), 4212) + "/content/" + TorrentId);
+                first = first ?? request;
                 new Thread(Write) { IsBackground = true }.Start(request);
             }
         }
@@ -70,7 +72,7 @@ namespace TTVProxy
             {
                 Directory.CreateDirectory(folder);
                 using (WebResponse response = ((WebRequest)own).GetResponse())
-                using (var output = new FileStream(file, FileMode.Append, FileAccess.Write, FileShare.ReadWrite))
+                using (var output = new FileStream(file, own == first ? FileMode.Create : FileMode.Append, FileAccess.Write, FileShare.ReadWrite))
                     response.GetResponseStream().CopyTo(output);
             }
             catch (Exception)
