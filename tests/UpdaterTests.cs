@@ -18,6 +18,7 @@ public class UpdaterTests : IDisposable
     private readonly Dictionary<string, byte[]> files = new Dictionary<string, byte[]>();
     private readonly List<string> asked = new List<string>();
     private readonly string url = "http://127.0.0.1:" + Ui.FreePort() + "/distr/";
+    private int exitCode;
 
     public UpdaterTests()
     {
@@ -63,6 +64,7 @@ public class UpdaterTests : IDisposable
         {
             string output = updater.StandardOutput.ReadToEnd();
             Assert.True(updater.WaitForExit(60000));
+            exitCode = updater.ExitCode;
             return output;
         }
     }
@@ -101,5 +103,16 @@ public class UpdaterTests : IDisposable
         string output = Run("1.0.2.7", "console");
         Assert.Contains(files["P2pProxy.zip"].Length + "/" + files["P2pProxy.zip"].Length, output);
         Assert.Equal("new", File.ReadAllText(Path.Combine(folder, "notes.txt")));
+    }
+
+    [Fact]
+    public void ACorruptArchiveIsReportedAndFailsTheRun()
+    {
+        File.Copy(Path.Combine(folder, "P2pProxy_win.exe"), Path.Combine(folder, "P2pProxy_console.exe"));
+        files["P2pProxy.zip"] = Encoding.ASCII.GetBytes("not an archive");
+        string output = Run("1.0.2.7", "console");
+        Assert.Contains("Ошибка обновления", output);
+        Assert.Equal(1, exitCode);
+        Assert.Equal("old", File.ReadAllText(Path.Combine(folder, "notes.txt")));
     }
 }

@@ -65,14 +65,14 @@ namespace Updater
                 updForm.Show();
             }
             WebRequest request = WebRequest.Create(ServerUrl + "P2pProxy.zip");
-            WebResponse response = request.GetResponse();
+            using WebResponse response = request.GetResponse();
             if (!_console)
             {
-                updForm.SetTotalSize((ulong)response.ContentLength);
+                updForm.SetTotalSize((ulong)Math.Max(0, response.ContentLength));
             }
-            Stream dataStream = response.GetResponseStream();
+            using Stream dataStream = response.GetResponseStream();
             Byte[] buff = new byte[0xFFFF];
-            var fs =
+            using var fs =
                 Environment.OSVersion.Platform == PlatformID.Win32NT
                     ? new FileStream(TemplDir + "/P2pProxy.zip", FileMode.Create, FileAccess.Write)
                     : new FileStream("/tmp/P2pProxy.zip", FileMode.Create, FileAccess.Write);
@@ -125,10 +125,14 @@ namespace Updater
                     Directory.Move(dir, ExeDir + "/backup/" + Path.GetFileName(dir));
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                ShowError(ex);
+                return;
+            }
             try
             {
-                var zip =
+                using var zip =
                     Environment.OSVersion.Platform == PlatformID.Win32NT
                         ? new ZipFile(TemplDir + "/P2pProxy.zip")
                         : new ZipFile("/tmp/P2pProxy.zip");
@@ -143,6 +147,8 @@ namespace Updater
                 zip.ExtractExistingFile = ExtractExistingFileAction.OverwriteSilently;
                 foreach (var e in zip)
                 {
+                    if (!Path.GetFullPath(ExeDir + "/" + e.FileName).StartsWith(ExeDir + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase))
+                        continue;
                     if (File.Exists(ExeDir + "/" + e.FileName))
                     {
                         try
@@ -159,9 +165,21 @@ namespace Updater
                 zip.ExtractAll(ExeDir, ExtractExistingFileAction.OverwriteSilently);
                 zip.Dispose();
                 GC.Collect();
-                File.Delete(TemplDir + "/P2pProxy.zip");
+                File.Delete(Environment.OSVersion.Platform == PlatformID.Win32NT ? TemplDir + "/P2pProxy.zip" : "/tmp/P2pProxy.zip");
             }
-            catch (Exception) { }
+            catch (Exception ex)
+            {
+                ShowError(ex);
+            }
+        }
+
+        private void ShowError(Exception e)
+        {
+            Environment.ExitCode = 1;
+            if (_console)
+                Console.WriteLine("Ошибка обновления: {0}", e.Message);
+            else
+                MessageBox.Show(e.Message, "Ошибка обновления", MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
         private void zip_ZipError(object sender, ZipErrorEventArgs e)
