@@ -42,9 +42,12 @@ public class RecordsTests
             var grid = Ui.Get<DataGridView>(records, "recordsGrid");
             Assert.True(Ui.Pump(() => grid.Rows.Count == 1));
             Assert.Same(record, grid.Rows[0].Tag);
+            grid.CurrentCell = null;
+            Ui.Call(records, "OnOpening", records, EventArgs.Empty);
             grid.CurrentCell = grid.Rows[0].Cells[1];
             Ui.Get<Button>(records, "toggleButton").PerformClick();
             Assert.Equal(RecordStatus.Lock, record.Status);
+            Assert.True(Ui.Get<ToolStripMenuItem>(records, "recordMenuItem").Enabled);
             Ui.Get<Button>(records, "toggleButton").PerformClick();
             Assert.Equal(RecordStatus.Pending, record.Status);
 
@@ -112,6 +115,7 @@ public class RecordsTests
         {
             AppContext context = service.LoggedIn();
             var record = new Records("edited", Path.GetTempPath()) { Id = "e", Name = "Film", Status = RecordStatus.Lock, Start = DateTime.Now.AddHours(1), End = DateTime.Now.AddHours(2) };
+            DateTime start = record.Start, end = record.End;
             context.g.h.i(record);
             var records = new RecordsForm(context);
             records.Show();
@@ -123,7 +127,7 @@ public class RecordsTests
             Ui.Call(records, "OnChanged", grid, new DataGridViewCellEventArgs(2, 0));
             Assert.Equal(Module.c(68953, 70895, 250), message());
             Assert.Equal(RecordStatus.Pending, record.Status);
-            Assert.True(record.End < record.Start && record.Start <= DateTime.Now);
+            Assert.Equal(new[] { start, end }, new[] { record.Start, record.End });
             records.Close();
             context.g.h.k("e");
         });

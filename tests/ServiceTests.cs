@@ -34,6 +34,15 @@ public class ServiceTests
             Assert.True(context.i());
             Assert.False(form.Visible);
             Assert.True(new AppContext().i());
+
+            string address = AppContext.e.b("service", "address", null);
+            AppContext.e.d("service", "address", "http://127.0.0.1:" + Ui.FreePort() + "/");
+            var again = new ConfigurationForm(context);
+            again.Show();
+            Ui.Get<Button>(again, "okButton").PerformClick();
+            AppContext.e.d("service", "address", address);
+            Assert.False(again.Visible);
+            Assert.True(context.i());
         });
     }
 
@@ -58,6 +67,8 @@ public class ServiceTests
             DoubleClick(tree, channel.Nodes[1]);
             Assert.Same(channel.Nodes[1].Tag, picked);
             Assert.Same(channel.Tag, pickedChannel);
+            DoubleClick(tree, channel);
+            Assert.Equal(3, channel.Nodes.Count);
             guide.Close();
         });
     }

@@ -31,6 +31,9 @@ public class SettingsTests
             Ui.Get<TextBox>(form, "apiPortBox").Text = "5123";
             Ui.Get<TextBox>(form, "directoryBox").Text = "/tmp/p2p-records";
             Ui.Get<TextBox>(form, "passwordBox").Text = "pass word";
+            string identifier = Guid.NewGuid().ToString();
+            Ui.Get<TextBox>(form, "identifierBox").Text = identifier;
+            Ui.Get<NumericUpDown>(form, "bufferNumeric").Value = 2048;
             var languages = Ui.Get<ComboBox>(form, "languageComboBox");
             languages.SelectedItem = languages.Items.Cast<KeyValuePair<string, string>>().First(language => language.Key == "xx");
             Ui.Get<Button>(form, "okButton").PerformClick();
@@ -42,6 +45,8 @@ public class SettingsTests
             Assert.Equal("5123", Ui.Get<TextBox>(again, "apiPortBox").Text);
             Assert.Equal("/tmp/p2p-records", Ui.Get<TextBox>(again, "directoryBox").Text);
             Assert.Equal("pass word", Ui.Get<TextBox>(again, "passwordBox").Text);
+            Assert.Equal(identifier, Ui.Get<TextBox>(again, "identifierBox").Text);
+            Assert.Equal(2048, Ui.Get<NumericUpDown>(again, "bufferNumeric").Value);
             Assert.Equal("xx", ((KeyValuePair<string, string>)Ui.Get<ComboBox>(again, "languageComboBox").SelectedItem).Key);
             Assert.NotEqual("pass word", File.ReadAllText(Path.Combine(Folder, "settings.ini")).Split('\n').First(line => line.StartsWith(Module.c(60508, 59145, 17))));
             again.Close();

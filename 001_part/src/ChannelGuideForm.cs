@@ -81,6 +81,7 @@ public class ChannelGuideForm : Form
 	private void LoadEpg(TTVProxy.TTVApi.Channel k, TreeNode l)
 	{
 		List<TTVProxy.TTVApi.Epg> list = appContext.g.d.j(k.GetEpgId());
+		l.Nodes.Clear();
 		if (list.Count == 0)
 		{
 			TTVProxy.TTVApi.Epg val = new TTVProxy.TTVApi.Epg();

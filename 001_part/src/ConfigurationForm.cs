@@ -88,7 +88,6 @@ public class ConfigurationForm : Form
 
     private void ConfigurationForm_Load(object sender, EventArgs e)
     {
-        passwordChanged = false;
         Text = AppContext.f[Module.c(49228, 51225, 117)];
         accountTab.Text = Module.c(19311, 19193, 25);
         storageTab.Text = AppContext.f[Module.c(65178, 66989, 73)];
@@ -124,6 +123,7 @@ public class ConfigurationForm : Form
             AppContext.e.b(Module.c(51449, 52949, 94), Module.c(42711, 45374, 141), Module.c(21277, 21731, 149));
         }
         passwordBox.Text = password;
+        passwordChanged = false;
 
         cancelButton.Text = AppContext.f[Module.c(41607, 42260, 41)];
         okButton.Text = AppContext.f[Module.c(19273, 19457, 226)];
@@ -212,6 +212,9 @@ public class ConfigurationForm : Form
         AppContext.e.d(Module.c(65772, 69961, 173), Module.c(45012, 49222, 104), certificateCheckBox.Checked.ToString());
         AppContext.e.d(Module.c(49189, 53210, 182), Module.c(48946, 52706, 254), certificateBox.Text);
         AppContext.e.d(Module.c(24235, 28446, 112), Module.c(34568, 34142, 211), cacheLimitBox.Text);
+        AppContext.e.d(Module.c(54206, 57448, 52), Module.c(65595, 68844, 182), factorNumeric.Text);
+        AppContext.e.d(Module.c(40889, 44212, 137), Module.c(43539, 42597, 147), bufferNumeric.Text);
+        AppContext.e.d(Module.c(47048, 46328, 44), Module.c(40664, 43569, 131), identifierBox.Text);
         AppContext.e.d(Module.c(3095, 1112, 0), Module.c(38813, 38329, 217), localPortBox.Text);
         var language = (KeyValuePair<string, string>)languageComboBox.SelectedItem;
         AppContext.e.d(Module.c(18167, 17950, 107), Module.c(1515, 1749, 118), language.Key);
@@ -319,10 +322,9 @@ public class ConfigurationForm : Form
 
     private void browseDirectoryButton_Click(object sender, EventArgs e)
     {
-        var browser = new FolderBrowserDialog();
-
-        if (browser.ShowDialog() == DialogResult.OK)
-            directoryBox.Text = browser.SelectedPath;
+        using (var browser = new FolderBrowserDialog())
+            if (browser.ShowDialog() == DialogResult.OK)
+                directoryBox.Text = browser.SelectedPath;
     }
 
     private void passwordBox_TextChanged(object sender, EventArgs e)
@@ -380,6 +382,7 @@ public class ConfigurationForm : Form
                 context.h.v();
         };
         settingsDialog.ShowDialog();
+        settingsDialog.Dispose();
     }
 
     private void addProfileButton_Click(object sender, EventArgs e)
@@ -400,6 +403,7 @@ public class ConfigurationForm : Form
             }
         };
         settingsDialog.ShowDialog();
+        settingsDialog.Dispose();
     }
 
     private void removeProfileButton_Click(object sender, EventArgs e)

@@ -40,6 +40,7 @@ namespace TTVProxy
             lock (this)
             {
                 Status = RecordStatus.Running;
+                request?.Abort();
                 request = WebRequest.Create("http://127.0.0.1:" + AppContext.e.a(Module.c(1506, 1373, 132), Module.c(62034, 63978, 148), 4212) + "/content/" + TorrentId);
                 first = first ?? request;
                 new Thread(Write) { IsBackground = true }.Start(request);

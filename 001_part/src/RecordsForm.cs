@@ -277,11 +277,11 @@ public class RecordsForm : Form
             AppContext.f[Module.c(60360, 63098, 236)];
             toggleMenuItem.Visible = toggleButton.Enabled;
             pauseButton.Enabled = rRecord.Status != RecordStatus.Pending && rRecord.Status != RecordStatus.Lock && rRecord.Status != RecordStatus.Stopped && rRecord.Status != RecordStatus.Paused;
-            pauseMenuItem.Visible = pauseButton.Enabled;
+            pauseMenuItem.Visible = pauseMenuItem.Enabled = pauseButton.Enabled;
             recordButton.Enabled = rRecord.Status != RecordStatus.Pending && rRecord.Status != RecordStatus.Stopped && rRecord.Status != RecordStatus.Running;
-            recordMenuItem.Visible = recordButton.Enabled;
+            recordMenuItem.Visible = recordMenuItem.Enabled = recordButton.Enabled;
             stopButton.Enabled = rRecord.Status != RecordStatus.Pending && rRecord.Status != RecordStatus.Lock && rRecord.Status != RecordStatus.Stopped;
-            stopMenuItem.Visible = stopButton.Enabled;
+            stopMenuItem.Visible = stopMenuItem.Enabled = stopButton.Enabled;
         }
     }
 
@@ -397,9 +397,10 @@ public class RecordsForm : Form
                     string caption = AppContext.f[Module.c(20786, 20725, 190)];
                     MessageBox.Show(message, caption, MessageBoxButtons.OK, MessageBoxIcon.Hand);
 
-                    // Rejected input resets both time cells and puts the record back to Pending.
-                    rStart = DateTime.Now;
-                    rEnd = rStart.AddTicks(-1);
+                    // Rejected input puts both time cells back to the record's times and the record
+                    // back to Pending.
+                    rStart = rRecord.Start;
+                    rEnd = rRecord.End;
 
                     recordsGrid.CurrentRow.Cells[2].Value = rStart.ToString();
                     recordsGrid.CurrentRow.Cells[3].Value = rEnd.ToString();
