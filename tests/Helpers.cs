@@ -117,7 +117,7 @@ public class TvService : IDisposable
             RedirectStandardOutput = true
         });
         process.StandardOutput.ReadLine();
-        AppContext.e.d("service", "address", "http://127.0.0.1:" + port + "/");
+        AppContext.Settings.Set("service", "address", "http://127.0.0.1:" + port + "/");
     }
 
     /// <summary>
@@ -125,11 +125,11 @@ public class TvService : IDisposable
     /// </summary>
     public AppContext LoggedIn()
     {
-        AppContext.e.d(Module.c(1506, 1373, 132), Module.c(62034, 63978, 148), EnginePort.ToString());
-        AppContext.e.d(Module.c(21701, 23997, 142), Module.c(9667, 9398, 81), "viewer@example.org");
-        AppContext.e.d(Module.c(60508, 59145, 17), Module.c(26788, 25382, 128), CryptoLibrary.CryptoHelper.Encrypt<AesCryptoServiceProvider>("secret", Environment.MachineName, Module.c(40587, 44256, 2)));
+        AppContext.Settings.Set(Module.c(1506, 1373, 132), Module.c(62034, 63978, 148), EnginePort.ToString());
+        AppContext.Settings.Set(Module.c(21701, 23997, 142), Module.c(9667, 9398, 81), "viewer@example.org");
+        AppContext.Settings.Set(Module.c(60508, 59145, 17), Module.c(26788, 25382, 128), CryptoLibrary.CryptoHelper.Encrypt<AesCryptoServiceProvider>("secret", Environment.MachineName, Module.c(40587, 44256, 2)));
         var context = new AppContext();
-        Assert.True(context.i());
+        Assert.True(context.IsLoggedIn());
         return context;
     }
 

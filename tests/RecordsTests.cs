@@ -33,7 +33,7 @@ public class RecordsTests
             ServiceTests.DoubleClick(tree, channel.Nodes[1]);
             guide.Close();
 
-            Records record = context.g.h.c().Single();
+            Records record = context.Service.Recordings.All().Single();
             var epg = (Epg)channel.Nodes[1].Tag;
             Assert.Equal(RecordStatus.Pending, record.Status);
             Assert.Equal(new[] { epg.StartTime, epg.EndTime }, new[] { record.Start, record.End });
@@ -52,7 +52,7 @@ public class RecordsTests
             Assert.Equal(RecordStatus.Pending, record.Status);
 
             Ui.Get<Button>(records, "deleteButton").PerformClick();
-            Assert.Empty(context.g.h.c());
+            Assert.Empty(context.Service.Recordings.All());
             Assert.Equal(0, grid.Rows.Count);
             records.Close();
         });
@@ -96,16 +96,16 @@ public class RecordsTests
     [Fact]
     public void ThePendingRecordStartsAndStopsByItselfAndTheLockedOneWaits()
     {
-        var records = new AppContext().g.h;
-        var pending = new Records("pending" + records.b(), Path.GetTempPath()) { Id = "p", TorrentId = "world2", Status = RecordStatus.Pending, Start = DateTime.Now, End = DateTime.Now.AddSeconds(4) };
-        var locked = new Records("locked" + records.b(), Path.GetTempPath()) { Id = "l", TorrentId = "world2", Status = RecordStatus.Lock, Start = pending.Start, End = pending.End };
-        records.i(pending);
-        records.i(locked);
+        var records = new AppContext().Service.Recordings;
+        var pending = new Records("pending" + records.NextNumber(), Path.GetTempPath()) { Id = "p", TorrentId = "world2", Status = RecordStatus.Pending, Start = DateTime.Now, End = DateTime.Now.AddSeconds(4) };
+        var locked = new Records("locked" + records.NextNumber(), Path.GetTempPath()) { Id = "l", TorrentId = "world2", Status = RecordStatus.Lock, Start = pending.Start, End = pending.End };
+        records.Add(pending);
+        records.Add(locked);
         Assert.True(Ui.Pump(() => pending.Status == RecordStatus.Running, 3));
         Assert.True(Ui.Pump(() => pending.Status == RecordStatus.Stopped));
         Assert.Equal(RecordStatus.Lock, locked.Status);
-        records.k("p");
-        records.k("l");
+        records.Remove("p");
+        records.Remove("l");
     }
 
     [Fact]
@@ -116,7 +116,7 @@ public class RecordsTests
             AppContext context = service.LoggedIn();
             var record = new Records("edited", Path.GetTempPath()) { Id = "e", Name = "Film", Status = RecordStatus.Lock, Start = DateTime.Now.AddHours(1), End = DateTime.Now.AddHours(2) };
             DateTime start = record.Start, end = record.End;
-            context.g.h.i(record);
+            context.Service.Recordings.Add(record);
             var records = new RecordsForm(context);
             records.Show();
             var grid = Ui.Get<DataGridView>(records, "recordsGrid");
@@ -129,7 +129,7 @@ public class RecordsTests
             Assert.Equal(RecordStatus.Pending, record.Status);
             Assert.Equal(new[] { start, end }, new[] { record.Start, record.End });
             records.Close();
-            context.g.h.k("e");
+            context.Service.Recordings.Remove("e");
         });
     }
 
@@ -138,7 +138,7 @@ public class RecordsTests
     {
         Ui.Run(() =>
         {
-            AppContext.e.d(Module.c(60508, 59145, 17), Module.c(26788, 25382, 128), "");
+            AppContext.Settings.Set(Module.c(60508, 59145, 17), Module.c(26788, 25382, 128), "");
             var context = new AppContext();
             Func<string> message = Ui.CloseMessageBox();
             var records = new RecordsForm(context);

@@ -26,23 +26,23 @@ public class ServiceTests
             Ui.Get<TextBox>(form, "addressBox").Text = "viewer@example.org";
             Ui.Get<TextBox>(form, "passwordBox").Text = "wrong";
             Ui.Get<Button>(form, "okButton").PerformClick();
-            Assert.False(context.i());
+            Assert.False(context.IsLoggedIn());
             Assert.True(form.Visible);
 
             Ui.Get<TextBox>(form, "passwordBox").Text = "secret";
             Ui.Get<Button>(form, "okButton").PerformClick();
-            Assert.True(context.i());
+            Assert.True(context.IsLoggedIn());
             Assert.False(form.Visible);
-            Assert.True(new AppContext().i());
+            Assert.True(new AppContext().IsLoggedIn());
 
-            string address = AppContext.e.b("service", "address", null);
-            AppContext.e.d("service", "address", "http://127.0.0.1:" + Ui.FreePort() + "/");
+            string address = AppContext.Settings.GetString("service", "address", null);
+            AppContext.Settings.Set("service", "address", "http://127.0.0.1:" + Ui.FreePort() + "/");
             var again = new ConfigurationForm(context);
             again.Show();
             Ui.Get<Button>(again, "okButton").PerformClick();
-            AppContext.e.d("service", "address", address);
+            AppContext.Settings.Set("service", "address", address);
             Assert.False(again.Visible);
-            Assert.True(context.i());
+            Assert.True(context.IsLoggedIn());
         });
     }
 
@@ -76,7 +76,7 @@ public class ServiceTests
     [Fact]
     public void TheServiceRefusesWithoutASession()
     {
-        var error = Assert.Throws<WebException>(() => new ServiceClient().f());
+        var error = Assert.Throws<WebException>(() => new ServiceClient().GetChannels());
         Assert.Equal(HttpStatusCode.Forbidden, ((HttpWebResponse)error.Response).StatusCode);
         Assert.False(new ServiceClient().Login("viewer@example.org", "wrong"));
     }

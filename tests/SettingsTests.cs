@@ -10,7 +10,7 @@ using Xunit;
 [Collection("TV service")]
 public class SettingsTests
 {
-    private static readonly string Folder = new Uri(AppContext.c()).LocalPath;
+    private static readonly string Folder = new Uri(AppContext.FolderUri()).LocalPath;
     private readonly TvService service;
 
     public SettingsTests(TvService service)
@@ -93,12 +93,12 @@ public class SettingsTests
             Ui.Answer(dialog => dialog is SettingsForm, dialog => { Ui.Get<TextBox>(dialog, "nameBox").Text = "Away"; Ui.Get<Button>(dialog, "cancelButton").PerformClick(); });
             Ui.Get<Button>(form, "addProfileButton").PerformClick();
             Assert.Equal(new[] { "Home" }, profiles.Items.Cast<string>());
-            Assert.Equal(new[] { "Home" }, new ProfileStore(Path.Combine(Folder, "profiles.txt")).u().Select(profile => profile.k));
+            Assert.Equal(new[] { "Home" }, new ProfileStore(Path.Combine(Folder, "profiles.txt")).All().Select(profile => profile.Name));
 
             profiles.SelectedItem = "Home";
             Ui.Get<Button>(form, "removeProfileButton").PerformClick();
             Assert.Empty(profiles.Items);
-            Assert.Empty(new AppContext().h.u());
+            Assert.Empty(new AppContext().Profiles.All());
             form.Close();
         });
     }
@@ -117,7 +117,7 @@ public class SettingsTests
     {
         Directory.CreateDirectory(Path.Combine(Folder, "lang"));
         File.WriteAllText(Path.Combine(Folder, "lang", "yy.txt"), "greeting=Hello there\n");
-        Assert.Equal("yy", LanguageCatalog.f()["yy"]);
+        Assert.Equal("yy", LanguageCatalog.Languages()["yy"]);
         var texts = new LanguageCatalog("yy");
         Assert.Equal("Hello there", texts["greeting"]);
         Assert.Equal("farewell", texts["farewell"]);

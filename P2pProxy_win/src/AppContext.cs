@@ -14,15 +14,15 @@ static class Program
 }
 
 /// <summary>
-/// The program's context: the tray icon and its menu, the settings (e), the texts (f), the TV
-/// service with the recordings (g) and the profiles (h). It logs in with the saved account on start.
+/// The program's context: the tray icon and its menu, the settings, the texts, the TV
+/// service with the recordings and the profiles. It logs in with the saved account on start.
 /// </summary>
 public class AppContext : ApplicationContext
 {
-    public static readonly SettingsStore e = new SettingsStore(new Uri(c() + "settings.ini").LocalPath);
-    public static readonly LanguageCatalog f = new LanguageCatalog(e.b(Module.c(18167, 17950, 107), Module.c(1515, 1749, 118), Module.c(17543, 19929, 58)));
-    public readonly ServiceHub g = new ServiceHub();
-    public readonly ProfileStore h = new ProfileStore(new Uri(c() + "profiles.txt").LocalPath);
+    public static readonly SettingsStore Settings = new SettingsStore(new Uri(FolderUri() + "settings.ini").LocalPath);
+    public static readonly LanguageCatalog Texts = new LanguageCatalog(Settings.GetString(Module.c(18167, 17950, 107), Module.c(1515, 1749, 118), Module.c(17543, 19929, 58)));
+    public readonly ServiceHub Service = new ServiceHub();
+    public readonly ProfileStore Profiles = new ProfileStore(new Uri(FolderUri() + "profiles.txt").LocalPath);
     private readonly NotifyIcon trayIcon;
 
     public AppContext()
@@ -40,13 +40,13 @@ public class AppContext : ApplicationContext
             ExitThread();
         });
         trayIcon = new NotifyIcon { Icon = ImageResources.MainIcon, ContextMenuStrip = menu, Text = "P2pProxy", Visible = true };
-        w();
+        LogIn();
     }
 
     /// <summary>
     /// The program's folder as a URI ending in '/'.
     /// </summary>
-    public static string c()
+    public static string FolderUri()
     {
         return new Uri(Path.GetDirectoryName(typeof(AppContext).Assembly.Location) + "/").AbsoluteUri;
     }
@@ -54,21 +54,21 @@ public class AppContext : ApplicationContext
     /// <summary>
     /// Whether the program is logged in to the TV service.
     /// </summary>
-    public bool i()
+    public bool IsLoggedIn()
     {
-        return g.c.LoggedIn;
+        return Service.Client.LoggedIn;
     }
 
     /// <summary>
     /// Logs in again with the login and password that the settings dialog saved.
     /// </summary>
-    public bool w()
+    public bool LogIn()
     {
         try
         {
-            string encrypted = e.b(Module.c(60508, 59145, 17), Module.c(26788, 25382, 128), null);
+            string encrypted = Settings.GetString(Module.c(60508, 59145, 17), Module.c(26788, 25382, 128), null);
             string password = CryptoLibrary.CryptoHelper.Decrypt<AesCryptoServiceProvider>(encrypted, Environment.MachineName, Module.c(40587, 44256, 2));
-            return g.c.Login(e.b(Module.c(21701, 23997, 142), Module.c(9667, 9398, 81), null), password);
+            return Service.Client.Login(Settings.GetString(Module.c(21701, 23997, 142), Module.c(9667, 9398, 81), null), password);
         }
         catch (Exception)
         {

@@ -28,7 +28,7 @@ public class ChannelGuideForm : Form
 
 	private void ChannelGuideForm_Load(object k, EventArgs l)
 	{
-		List<TTVProxy.TTVApi.Channel> m = appContext.g.c.f();
+		List<TTVProxy.TTVApi.Channel> m = appContext.Service.Client.GetChannels();
 		// GroupBy keeps the order in which each category first appears in the channel list.
 		foreach (IGrouping<string, TTVProxy.TTVApi.Channel> group in m.GroupBy(new Func<TTVProxy.TTVApi.Channel, string>(GetGroupName)))
 		{
@@ -80,7 +80,7 @@ public class ChannelGuideForm : Form
 
 	private void LoadEpg(TTVProxy.TTVApi.Channel k, TreeNode l)
 	{
-		List<TTVProxy.TTVApi.Epg> list = appContext.g.d.j(k.GetEpgId());
+		List<TTVProxy.TTVApi.Epg> list = appContext.Service.Client.GetEpg(k.GetEpgId());
 		l.Nodes.Clear();
 		if (list.Count == 0)
 		{

@@ -88,27 +88,27 @@ public class ConfigurationForm : Form
 
     private void ConfigurationForm_Load(object sender, EventArgs e)
     {
-        Text = AppContext.f[Module.c(49228, 51225, 117)];
+        Text = AppContext.Texts[Module.c(49228, 51225, 117)];
         accountTab.Text = Module.c(19311, 19193, 25);
-        storageTab.Text = AppContext.f[Module.c(65178, 66989, 73)];
-        addressLabel.Text = AppContext.f[Module.c(33962, 33706, 185)];
-        passwordLabel.Text = AppContext.f[Module.c(5907, 7974, 153)];
-        serverPortLabel.Text = AppContext.f[Module.c(40207, 40197, 143)];
-        directoryLabel.Text = AppContext.f[Module.c(71341, 73046, 46)];
-        apiPortLabel.Text = AppContext.f[Module.c(43616, 43756, 57)];
-        sourcePortLabel.Text = AppContext.f[Module.c(9072, 8757, 57)];
-        enginePortLabel.Text = AppContext.f[Module.c(70218, 70440, 142)];
-        certificateCheckBox.Text = AppContext.f[Module.c(619, 808, 126)];
+        storageTab.Text = AppContext.Texts[Module.c(65178, 66989, 73)];
+        addressLabel.Text = AppContext.Texts[Module.c(33962, 33706, 185)];
+        passwordLabel.Text = AppContext.Texts[Module.c(5907, 7974, 153)];
+        serverPortLabel.Text = AppContext.Texts[Module.c(40207, 40197, 143)];
+        directoryLabel.Text = AppContext.Texts[Module.c(71341, 73046, 46)];
+        apiPortLabel.Text = AppContext.Texts[Module.c(43616, 43756, 57)];
+        sourcePortLabel.Text = AppContext.Texts[Module.c(9072, 8757, 57)];
+        enginePortLabel.Text = AppContext.Texts[Module.c(70218, 70440, 142)];
+        certificateCheckBox.Text = AppContext.Texts[Module.c(619, 808, 126)];
         cacheLimitLabel.Text = Module.c(63244, 64876, 26);
-        localPortLabel.Text = AppContext.f[Module.c(44011, 44278, 10)];
+        localPortLabel.Text = AppContext.Texts[Module.c(44011, 44278, 10)];
 
-        addressBox.Text = AppContext.e.b(Module.c(21701, 23997, 142), Module.c(9667, 9398, 81), Module.c(48013, 47489, 85));
-        serverPortBox.Text = AppContext.e.a(Module.c(70383, 73765, 175), Module.c(70141, 74054, 28), 8081).ToString();
+        addressBox.Text = AppContext.Settings.GetString(Module.c(21701, 23997, 142), Module.c(9667, 9398, 81), Module.c(48013, 47489, 85));
+        serverPortBox.Text = AppContext.Settings.GetInt(Module.c(70383, 73765, 175), Module.c(70141, 74054, 28), 8081).ToString();
 
         string password = string.Empty;
         try
         {
-            string encrypted = AppContext.e.b(Module.c(60508, 59145, 17), Module.c(26788, 25382, 128), Module.c(17671, 17026, 203));
+            string encrypted = AppContext.Settings.GetString(Module.c(60508, 59145, 17), Module.c(26788, 25382, 128), Module.c(17671, 17026, 203));
             // The key material is Environment.MachineName, the same as in the Encrypt call in
             // okButton_Click. Any exception is swallowed, so a missing or unreadable value leaves
             // password empty and falls through to the default below.
@@ -120,27 +120,27 @@ public class ConfigurationForm : Form
         if (string.IsNullOrEmpty(password))
         {
             password = Module.c(9617, 8850, 198);
-            AppContext.e.b(Module.c(51449, 52949, 94), Module.c(42711, 45374, 141), Module.c(21277, 21731, 149));
+            AppContext.Settings.GetString(Module.c(51449, 52949, 94), Module.c(42711, 45374, 141), Module.c(21277, 21731, 149));
         }
         passwordBox.Text = password;
         passwordChanged = false;
 
-        cancelButton.Text = AppContext.f[Module.c(41607, 42260, 41)];
-        okButton.Text = AppContext.f[Module.c(19273, 19457, 226)];
+        cancelButton.Text = AppContext.Texts[Module.c(41607, 42260, 41)];
+        okButton.Text = AppContext.Texts[Module.c(19273, 19457, 226)];
         IsBusy = true;
 
-        // LocalPath turns the file URI built from AppContext.c() into a plain filesystem path for
-        // display.
-        directoryBox.Text = AppContext.e.b(Module.c(17788, 19825, 10), Module.c(33040, 37042, 119), new Uri(string.Concat(AppContext.c(), Module.c(71180, 73835, 0))).LocalPath);
+        // LocalPath turns the file URI built from AppContext.FolderUri() into a plain filesystem
+        // path for display.
+        directoryBox.Text = AppContext.Settings.GetString(Module.c(17788, 19825, 10), Module.c(33040, 37042, 119), new Uri(string.Concat(AppContext.FolderUri(), Module.c(71180, 73835, 0))).LocalPath);
 
-        enginePort = AppContext.e.a(Module.c(1506, 1373, 132), Module.c(62034, 63978, 148), 4212);
+        enginePort = AppContext.Settings.GetInt(Module.c(1506, 1373, 132), Module.c(62034, 63978, 148), 4212);
         enginePortBox.Text = enginePort.ToString();
-        apiPort = AppContext.e.a(Module.c(60529, 58266, 165), Module.c(23669, 21433, 19), 5000);
+        apiPort = AppContext.Settings.GetInt(Module.c(60529, 58266, 165), Module.c(23669, 21433, 19), 5000);
         apiPortBox.Text = apiPort.ToString();
-        sourcePort = AppContext.e.a(Module.c(1192, 3065, 183), Module.c(9507, 11345, 145), 0);
+        sourcePort = AppContext.Settings.GetInt(Module.c(1192, 3065, 183), Module.c(9507, 11345, 145), 0);
         sourcePortBox.Text = sourcePort.ToString();
 
-        string certificate = AppContext.e.b(Module.c(49189, 53210, 182), Module.c(48946, 52706, 254), null);
+        string certificate = AppContext.Settings.GetString(Module.c(49189, 53210, 182), Module.c(48946, 52706, 254), null);
         if (string.IsNullOrEmpty(certificate))
         {
             certificateCheckBox.Checked = false;
@@ -148,15 +148,15 @@ public class ConfigurationForm : Form
         else
         {
             certificateBox.Text = certificate;
-            certificateCheckBox.Checked = AppContext.e.c(Module.c(65772, 69961, 173), Module.c(45012, 49222, 104), false);
+            certificateCheckBox.Checked = AppContext.Settings.GetBool(Module.c(65772, 69961, 173), Module.c(45012, 49222, 104), false);
         }
 
-        localPortBox.Text = AppContext.e.a(Module.c(3095, 1112, 0), Module.c(38813, 38329, 217), 5554).ToString();
+        localPortBox.Text = AppContext.Settings.GetInt(Module.c(3095, 1112, 0), Module.c(38813, 38329, 217), 5554).ToString();
 
         if (context != null)
-            profileComboBox.Items.AddRange(context.h.u().Select(profile => profile.k).ToArray());
+            profileComboBox.Items.AddRange(context.Profiles.All().Select(profile => profile.Name).ToArray());
 
-        if (!context.i())
+        if (!context.IsLoggedIn())
         {
             profileLabel.Enabled = false;
             profileComboBox.Enabled = false;
@@ -165,18 +165,18 @@ public class ConfigurationForm : Form
             removeProfileButton.Enabled = false;
         }
 
-        cacheLimitBox.Text = AppContext.e.a(Module.c(24235, 28446, 112), Module.c(34568, 34142, 211), 60).ToString();
-        factorNumeric.Text = AppContext.e.b(Module.c(54206, 57448, 52), Module.c(65595, 68844, 182), Module.c(38667, 37215, 93));
-        bufferNumeric.Text = AppContext.e.b(Module.c(40889, 44212, 137), Module.c(43539, 42597, 147), Module.c(64185, 62942, 135));
-        identifierBox.Text = AppContext.e.b(Module.c(47048, 46328, 44), Module.c(40664, 43569, 131), Guid.NewGuid().ToString());
+        cacheLimitBox.Text = AppContext.Settings.GetInt(Module.c(24235, 28446, 112), Module.c(34568, 34142, 211), 60).ToString();
+        factorNumeric.Text = AppContext.Settings.GetString(Module.c(54206, 57448, 52), Module.c(65595, 68844, 182), Module.c(38667, 37215, 93));
+        bufferNumeric.Text = AppContext.Settings.GetString(Module.c(40889, 44212, 137), Module.c(43539, 42597, 147), Module.c(64185, 62942, 135));
+        identifierBox.Text = AppContext.Settings.GetString(Module.c(47048, 46328, 44), Module.c(40664, 43569, 131), Guid.NewGuid().ToString());
 
         var bindingSource = new BindingSource();
-        Dictionary<string, string> languages = LanguageCatalog.f();
+        Dictionary<string, string> languages = LanguageCatalog.Languages();
         bindingSource.DataSource = languages;
         languageComboBox.DataSource = bindingSource;
         languageComboBox.DisplayMember = Module.c(19167, 17957, 68);
         languageComboBox.ValueMember = Module.c(32973, 35430, 125);
-        string language = AppContext.e.b(Module.c(18167, 17950, 107), Module.c(1515, 1749, 118), Module.c(17543, 19929, 58));
+        string language = AppContext.Settings.GetString(Module.c(18167, 17950, 107), Module.c(1515, 1749, 118), Module.c(17543, 19929, 58));
         // The ComboBox is bound to the dictionary, so SelectedItem must be one of its KeyValuePair
         // entries. okButton_Click casts it back to that type. If the fallback key is also absent,
         // First throws InvalidOperationException.
@@ -184,8 +184,8 @@ public class ConfigurationForm : Form
             ? languages.First(pair => pair.Key == language)
             : languages.First(pair => pair.Key == Module.c(17177, 24302, 0));
 
-        extraBox.Text = AppContext.e.b(Module.c(68124, 66311, 25), Module.c(46159, 48279, 100), Module.c(34221, 36516, 163));
-        storageOptionCheckBox.Checked = AppContext.e.c(Module.c(289, 3776, 49), Module.c(29201, 31627, 215), true);
+        extraBox.Text = AppContext.Settings.GetString(Module.c(68124, 66311, 25), Module.c(46159, 48279, 100), Module.c(34221, 36516, 163));
+        storageOptionCheckBox.Checked = AppContext.Settings.GetBool(Module.c(289, 3776, 49), Module.c(29201, 31627, 215), true);
     }
 
     private void cancelButton_Click(object sender, EventArgs e)
@@ -202,30 +202,30 @@ public class ConfigurationForm : Form
         if (addressBox.Text == string.Empty)
             addressBox.Text = Module.c(42681, 42301, 244);
         // The password is re-encrypted and written on every OK, whether or not it was edited.
-        AppContext.e.d(Module.c(60508, 59145, 17), Module.c(26788, 25382, 128), CryptoLibrary.CryptoHelper.Encrypt<AesCryptoServiceProvider>(passwordBox.Text, Environment.MachineName, Module.c(40587, 44256, 2)));
-        AppContext.e.d(Module.c(21701, 23997, 142), Module.c(9667, 9398, 81), addressBox.Text);
-        AppContext.e.d(Module.c(70383, 73765, 175), Module.c(70141, 74054, 28), serverPortBox.Text);
-        AppContext.e.d(Module.c(17788, 19825, 10), Module.c(33040, 37042, 119), directoryBox.Text);
-        AppContext.e.d(Module.c(1506, 1373, 132), Module.c(62034, 63978, 148), enginePortBox.Text);
-        AppContext.e.d(Module.c(1192, 3065, 183), Module.c(9507, 11345, 145), sourcePortBox.Text);
-        AppContext.e.d(Module.c(60529, 58266, 165), Module.c(23669, 21433, 19), apiPortBox.Text);
-        AppContext.e.d(Module.c(65772, 69961, 173), Module.c(45012, 49222, 104), certificateCheckBox.Checked.ToString());
-        AppContext.e.d(Module.c(49189, 53210, 182), Module.c(48946, 52706, 254), certificateBox.Text);
-        AppContext.e.d(Module.c(24235, 28446, 112), Module.c(34568, 34142, 211), cacheLimitBox.Text);
-        AppContext.e.d(Module.c(54206, 57448, 52), Module.c(65595, 68844, 182), factorNumeric.Text);
-        AppContext.e.d(Module.c(40889, 44212, 137), Module.c(43539, 42597, 147), bufferNumeric.Text);
-        AppContext.e.d(Module.c(47048, 46328, 44), Module.c(40664, 43569, 131), identifierBox.Text);
-        AppContext.e.d(Module.c(3095, 1112, 0), Module.c(38813, 38329, 217), localPortBox.Text);
+        AppContext.Settings.Set(Module.c(60508, 59145, 17), Module.c(26788, 25382, 128), CryptoLibrary.CryptoHelper.Encrypt<AesCryptoServiceProvider>(passwordBox.Text, Environment.MachineName, Module.c(40587, 44256, 2)));
+        AppContext.Settings.Set(Module.c(21701, 23997, 142), Module.c(9667, 9398, 81), addressBox.Text);
+        AppContext.Settings.Set(Module.c(70383, 73765, 175), Module.c(70141, 74054, 28), serverPortBox.Text);
+        AppContext.Settings.Set(Module.c(17788, 19825, 10), Module.c(33040, 37042, 119), directoryBox.Text);
+        AppContext.Settings.Set(Module.c(1506, 1373, 132), Module.c(62034, 63978, 148), enginePortBox.Text);
+        AppContext.Settings.Set(Module.c(1192, 3065, 183), Module.c(9507, 11345, 145), sourcePortBox.Text);
+        AppContext.Settings.Set(Module.c(60529, 58266, 165), Module.c(23669, 21433, 19), apiPortBox.Text);
+        AppContext.Settings.Set(Module.c(65772, 69961, 173), Module.c(45012, 49222, 104), certificateCheckBox.Checked.ToString());
+        AppContext.Settings.Set(Module.c(49189, 53210, 182), Module.c(48946, 52706, 254), certificateBox.Text);
+        AppContext.Settings.Set(Module.c(24235, 28446, 112), Module.c(34568, 34142, 211), cacheLimitBox.Text);
+        AppContext.Settings.Set(Module.c(54206, 57448, 52), Module.c(65595, 68844, 182), factorNumeric.Text);
+        AppContext.Settings.Set(Module.c(40889, 44212, 137), Module.c(43539, 42597, 147), bufferNumeric.Text);
+        AppContext.Settings.Set(Module.c(47048, 46328, 44), Module.c(40664, 43569, 131), identifierBox.Text);
+        AppContext.Settings.Set(Module.c(3095, 1112, 0), Module.c(38813, 38329, 217), localPortBox.Text);
         var language = (KeyValuePair<string, string>)languageComboBox.SelectedItem;
-        AppContext.e.d(Module.c(18167, 17950, 107), Module.c(1515, 1749, 118), language.Key);
-        AppContext.e.d(Module.c(68124, 66311, 25), Module.c(46159, 48279, 100), extraBox.Text);
-        AppContext.e.d(Module.c(289, 3776, 49), Module.c(29201, 31627, 215), storageOptionCheckBox.Checked.ToString());
+        AppContext.Settings.Set(Module.c(18167, 17950, 107), Module.c(1515, 1749, 118), language.Key);
+        AppContext.Settings.Set(Module.c(68124, 66311, 25), Module.c(46159, 48279, 100), extraBox.Text);
+        AppContext.Settings.Set(Module.c(289, 3776, 49), Module.c(29201, 31627, 215), storageOptionCheckBox.Checked.ToString());
 
-        // With a changed password, the form closes only when context.w() returns true. Otherwise
+        // With a changed password, the form closes only when context.LogIn() returns true. Otherwise
         // it stays open.
         if (passwordChanged)
         {
-            if (context.w())
+            if (context.LogIn())
             {
                 Close();
                 return;
@@ -365,7 +365,7 @@ public class ConfigurationForm : Form
     {
         // Matches on the displayed text. If several profiles share a name, the first match is
         // edited.
-        var proxySettings = (from node in context.h.u() where node.k == profileComboBox.Text select node).FirstOrDefault();
+        var proxySettings = (from node in context.Profiles.All() where node.Name == profileComboBox.Text select node).FirstOrDefault();
 
         if (proxySettings == null)
         {
@@ -379,7 +379,7 @@ public class ConfigurationForm : Form
         settingsDialog.Closed += delegate
         {
             if (settingsDialog.DialogResult == DialogResult.OK)
-                context.h.v();
+                context.Profiles.Save();
         };
         settingsDialog.ShowDialog();
         settingsDialog.Dispose();
@@ -396,10 +396,10 @@ public class ConfigurationForm : Form
         {
             if (settingsDialog.DialogResult == DialogResult.OK)
             {
-                context.h.x(proxySettings);
-                context.h.v();
-                profileComboBox.Items.Add(proxySettings.k);
-                profileComboBox.SelectedItem = proxySettings.k;
+                context.Profiles.Add(proxySettings);
+                context.Profiles.Save();
+                profileComboBox.Items.Add(proxySettings.Name);
+                profileComboBox.SelectedItem = proxySettings.Name;
             }
         };
         settingsDialog.ShowDialog();
@@ -410,7 +410,7 @@ public class ConfigurationForm : Form
     {
         // Uses the first profile whose name equals the selected item. The store is saved before
         // the entry leaves the list.
-        var proxySettings = (from node in context.h.u() where node.k == (string)profileComboBox.SelectedItem select node).FirstOrDefault();
+        var proxySettings = (from node in context.Profiles.All() where node.Name == (string)profileComboBox.SelectedItem select node).FirstOrDefault();
 
         if (proxySettings == null)
         {
@@ -418,8 +418,8 @@ public class ConfigurationForm : Form
             return;
         }
 
-        context.h.w(proxySettings);
-        context.h.v();
+        context.Profiles.Remove(proxySettings);
+        context.Profiles.Save();
         profileComboBox.Items.Remove(profileComboBox.SelectedItem);
     }
     #endregion

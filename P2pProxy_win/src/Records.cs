@@ -41,7 +41,7 @@ namespace TTVProxy
             {
                 Status = RecordStatus.Running;
                 request?.Abort();
-                request = WebRequest.Create("http://127.0.0.1:" + AppContext.e.a(Module.c(1506, 1373, 132), Module.c(62034, 63978, 148), 4212) + "/content/" + TorrentId);
+                request = WebRequest.Create("http://127.0.0.1:" + AppContext.Settings.GetInt(Module.c(1506, 1373, 132), Module.c(62034, 63978, 148), 4212) + "/content/" + TorrentId);
                 first = first ?? request;
                 new Thread(Write) { IsBackground = true }.Start(request);
             }
@@ -93,8 +93,9 @@ namespace TTVProxy
     }
 
     /// <summary>
-    /// The recordings (AppContext.g.h): their folder, the list and the schedule, which starts each
-    /// Pending record when its start comes and stops a running or paused one at its end.
+    /// The recordings (AppContext.Service.Recordings): their folder, the list and the schedule,
+    /// which starts each Pending record when its start comes and stops a running or paused one at
+    /// its end.
     /// </summary>
     public class RecordsManager
     {
@@ -110,34 +111,34 @@ namespace TTVProxy
         /// <summary>
         /// The records folder: the directory of the settings dialog.
         /// </summary>
-        public string a()
+        public string Folder()
         {
-            return AppContext.e.b(Module.c(17788, 19825, 10), Module.c(33040, 37042, 119), new Uri(string.Concat(AppContext.c(), Module.c(71180, 73835, 0))).LocalPath);
+            return AppContext.Settings.GetString(Module.c(17788, 19825, 10), Module.c(33040, 37042, 119), new Uri(string.Concat(AppContext.FolderUri(), Module.c(71180, 73835, 0))).LocalPath);
         }
 
         /// <summary>
         /// The next record number.
         /// </summary>
-        public int b()
+        public int NextNumber()
         {
             return Interlocked.Increment(ref number);
         }
 
-        public List<Records> c()
+        public List<Records> All()
         {
             lock (records)
                 return records.ToList();
         }
 
-        public void i(Records record)
+        public void Add(Records record)
         {
             lock (records)
                 records.Add(record);
         }
 
-        public void k(string id)
+        public void Remove(string id)
         {
-            foreach (Records record in c().Where(record => record.Id == id))
+            foreach (Records record in All().Where(record => record.Id == id))
             {
                 record.Stop();
                 lock (records)
@@ -148,7 +149,7 @@ namespace TTVProxy
         private void Schedule(object state)
         {
             DateTime now = DateTime.Now;
-            foreach (Records record in c())
+            foreach (Records record in All())
             {
                 if (record.Status == RecordStatus.Pending && record.Start <= now && now < record.End)
                     record.Record();

@@ -7,8 +7,8 @@ using TTVProxy.TTVApi;
 
 /// <summary>
 /// Lists scheduled recordings and keeps the grid in step with the collection returned by
-/// appContext.g.h.c(). Each row's Tag holds its Records instance, and cells are always in the order
-/// status, name, start, end, which the index-based Cells access depends on.
+/// appContext.Service.Recordings.All(). Each row's Tag holds its Records instance, and cells are
+/// always in the order status, name, start, end, which the index-based Cells access depends on.
 /// </summary>
 public class RecordsForm : Form
 {
@@ -57,20 +57,20 @@ public class RecordsForm : Form
         pauseMenuItem.Image = ImageResources.EleventhBitmap;
         recordMenuItem.Image = ImageResources.FifteenthBitmap;
 
-        toggleButton.Text = AppContext.f[Module.c(43236, 46364, 61)];
-        pauseButton.Text = AppContext.f[Module.c(44152, 46977, 140)];
-        recordButton.Text = AppContext.f[Module.c(10970, 13692, 160)];
-        stopButton.Text = AppContext.f[Module.c(37636, 36267, 153)];
-        addMenuItem.Text = AppContext.f[Module.c(20610, 19662, 191)];
-        deleteMenuItem.Text = AppContext.f[Module.c(43292, 45905, 146)];
-        toggleMenuItem.Text = AppContext.f[Module.c(62667, 61413, 185)];
-        stopMenuItem.Text = AppContext.f[Module.c(28054, 30609, 74)];
-        pauseMenuItem.Text = AppContext.f[Module.c(40987, 48411, 109)];
-        recordMenuItem.Text = AppContext.f[Module.c(41249, 48112, 93)];
+        toggleButton.Text = AppContext.Texts[Module.c(43236, 46364, 61)];
+        pauseButton.Text = AppContext.Texts[Module.c(44152, 46977, 140)];
+        recordButton.Text = AppContext.Texts[Module.c(10970, 13692, 160)];
+        stopButton.Text = AppContext.Texts[Module.c(37636, 36267, 153)];
+        addMenuItem.Text = AppContext.Texts[Module.c(20610, 19662, 191)];
+        deleteMenuItem.Text = AppContext.Texts[Module.c(43292, 45905, 146)];
+        toggleMenuItem.Text = AppContext.Texts[Module.c(62667, 61413, 185)];
+        stopMenuItem.Text = AppContext.Texts[Module.c(28054, 30609, 74)];
+        pauseMenuItem.Text = AppContext.Texts[Module.c(40987, 48411, 109)];
+        recordMenuItem.Text = AppContext.Texts[Module.c(41249, 48112, 93)];
         statusColumn.HeaderText = Module.c(8729, 16099, 160);
-        nameColumn.HeaderText = AppContext.f[Module.c(15484, 9739, 152)];
-        startColumn.HeaderText = AppContext.f[Module.c(3702, 3130, 79)];
-        endColumn.HeaderText = AppContext.f[Module.c(25026, 32667, 135)];
+        nameColumn.HeaderText = AppContext.Texts[Module.c(15484, 9739, 152)];
+        startColumn.HeaderText = AppContext.Texts[Module.c(3702, 3130, 79)];
+        endColumn.HeaderText = AppContext.Texts[Module.c(25026, 32667, 135)];
 
         var timer = new Timer();
         // 1273 ms, about 1.3 s between refreshes.
@@ -95,8 +95,8 @@ public class RecordsForm : Form
             // enumerating Rows would break the enumeration. Tag is typed object, so the != below
             // compares references, and a record only counts as shown if this exact instance is on
             // a row.
-            deleted = recordsGrid.Rows.Cast<DataGridViewRow>().Where(row => !((IEnumerable<object>)appContext.g.h.c()).Contains(row.Tag)).ToList();
-            added = appContext.g.h.c().Where(record => recordsGrid.Rows.Cast<DataGridViewRow>().All(row => row.Tag != record)).ToList();
+            deleted = recordsGrid.Rows.Cast<DataGridViewRow>().Where(row => !appContext.Service.Recordings.All().Contains(row.Tag)).ToList();
+            added = appContext.Service.Recordings.All().Where(record => recordsGrid.Rows.Cast<DataGridViewRow>().All(row => row.Tag != record)).ToList();
         }
         foreach (var row in deleted)
         {
@@ -225,10 +225,10 @@ public class RecordsForm : Form
     private void Add(Epg aEpg, Channel aChannel)
     {
         string recordPrefix = Module.c(45647, 44890, 213);
-        int recordNumber = ((ServiceHub)appContext.g).m.b();
-        // The key is the prefix followed by the number from m.b(); the Guid in Id is what
-        // DeleteRecord passes to h.k.
-        Records record = new Records(recordPrefix + recordNumber, appContext.g.h.a())
+        int recordNumber = appContext.Service.Recordings.NextNumber();
+        // The key is the prefix followed by the number from NextNumber(); the Guid in Id is what
+        // DeleteRecord passes to Recordings.Remove.
+        Records record = new Records(recordPrefix + recordNumber, appContext.Service.Recordings.Folder())
         {
             Name = string.Format(Module.c(67901, 70326, 90), aEpg.name),
             Id = Guid.NewGuid().ToString(),
@@ -238,7 +238,7 @@ public class RecordsForm : Form
             TorrentId = aChannel.GetId()
         };
 
-        appContext.g.h.i(record);
+        appContext.Service.Recordings.Add(record);
     }
 
     private void DeleteRecord(object sender, EventArgs e)
@@ -247,7 +247,7 @@ public class RecordsForm : Form
         {
             var rRecord = recordsGrid.CurrentRow.Tag as Records;
             if (rRecord != null)
-                appContext.g.h.k(rRecord.Id);
+                appContext.Service.Recordings.Remove(rRecord.Id);
 
             // The row is removed at once, even when its Tag is not a Records.
             DeleteRow(recordsGrid.CurrentRow);
@@ -269,12 +269,12 @@ public class RecordsForm : Form
             // when its button is enabled.
             toggleButton.Enabled = rRecord.Status == RecordStatus.Lock || rRecord.Status == RecordStatus.Pending;
             toggleButton.Image = rRecord.Status == RecordStatus.Pending ? ImageResources.TwentyThirdBitmap : ImageResources.SeventhBitmap;
-            toggleButton.Text = rRecord.Status != RecordStatus.Pending ? AppContext.f[Module.c(15920, 23756, 224)] :
-            AppContext.f[Module.c(51957, 55208, 128)];
+            toggleButton.Text = rRecord.Status != RecordStatus.Pending ? AppContext.Texts[Module.c(15920, 23756, 224)] :
+            AppContext.Texts[Module.c(51957, 55208, 128)];
             toggleMenuItem.Enabled = rRecord.Status == RecordStatus.Lock || rRecord.Status == RecordStatus.Pending;
             toggleMenuItem.Image = rRecord.Status == RecordStatus.Pending ? ImageResources.TwentyThirdBitmap : ImageResources.SeventhBitmap;
-            toggleMenuItem.Text = rRecord.Status == RecordStatus.Pending ? AppContext.f[Module.c(57487, 64252, 158)] :
-            AppContext.f[Module.c(60360, 63098, 236)];
+            toggleMenuItem.Text = rRecord.Status == RecordStatus.Pending ? AppContext.Texts[Module.c(57487, 64252, 158)] :
+            AppContext.Texts[Module.c(60360, 63098, 236)];
             toggleMenuItem.Visible = toggleButton.Enabled;
             pauseButton.Enabled = rRecord.Status != RecordStatus.Pending && rRecord.Status != RecordStatus.Lock && rRecord.Status != RecordStatus.Stopped && rRecord.Status != RecordStatus.Paused;
             pauseMenuItem.Visible = pauseMenuItem.Enabled = pauseButton.Enabled;
@@ -287,7 +287,7 @@ public class RecordsForm : Form
 
     private void OnProccess(object sender, EventArgs e)
     {
-        if (!appContext.i())
+        if (!appContext.IsLoggedIn())
         {
             MessageBox.Show(Module.c(61975, 61519, 253));
             // Close is posted rather than called so the form closes after Load has returned, not
@@ -328,11 +328,11 @@ public class RecordsForm : Form
             recordsGrid.CurrentRow.Cells[0].Value = rRecord.Status == RecordStatus.Pending ? ImageResources.SeventhBitmap : ImageResources.TwentyThirdBitmap;
             toggleButton.Image = rRecord.Status == RecordStatus.Pending ? ImageResources.TwentyThirdBitmap : ImageResources.SeventhBitmap;
             toggleButton.Text = rRecord.Status != RecordStatus.Pending ?
-            AppContext.f[Module.c(9555, 15726, 216)] :
-            AppContext.f[Module.c(23632, 17998, 99)];
+            AppContext.Texts[Module.c(9555, 15726, 216)] :
+            AppContext.Texts[Module.c(23632, 17998, 99)];
             toggleMenuItem.Image = rRecord.Status == RecordStatus.Pending ? ImageResources.TwentyThirdBitmap : ImageResources.SeventhBitmap;
-            toggleMenuItem.Text = rRecord.Status != RecordStatus.Pending ? AppContext.f[Module.c(304, 6564, 132)] :
-            AppContext.f[Module.c(21216, 20493, 90)];
+            toggleMenuItem.Text = rRecord.Status != RecordStatus.Pending ? AppContext.Texts[Module.c(304, 6564, 132)] :
+            AppContext.Texts[Module.c(21216, 20493, 90)];
 
             ReloadFields(sender, new DataGridViewCellEventArgs(
                 recordsGrid.CurrentCell.ColumnIndex, recordsGrid.CurrentCell.RowIndex));
@@ -393,8 +393,8 @@ public class RecordsForm : Form
                 // unedited values round-trip.
                 if (!rStartParse || !rEndParse || rStart > rEnd)
                 {
-                    string message = AppContext.f[Module.c(68953, 70895, 250)];
-                    string caption = AppContext.f[Module.c(20786, 20725, 190)];
+                    string message = AppContext.Texts[Module.c(68953, 70895, 250)];
+                    string caption = AppContext.Texts[Module.c(20786, 20725, 190)];
                     MessageBox.Show(message, caption, MessageBoxButtons.OK, MessageBoxIcon.Hand);
 
                     // Rejected input puts both time cells back to the record's times and the record

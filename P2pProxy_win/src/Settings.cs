@@ -4,8 +4,8 @@ using System.IO;
 using System.Linq;
 
 /// <summary>
-/// The program's settings (AppContext.e): one "section/key=value" line a setting in a file of the
-/// program's folder, saved at every write.
+/// The program's settings (AppContext.Settings): one "section/key=value" line a setting in a file
+/// of the program's folder, saved at every write.
 /// </summary>
 public class SettingsStore
 {
@@ -18,26 +18,26 @@ public class SettingsStore
         values = Read(file);
     }
 
-    public int a(string section, string key, int value)
+    public int GetInt(string section, string key, int value)
     {
         int read;
-        return int.TryParse(b(section, key, null), out read) ? read : value;
+        return int.TryParse(GetString(section, key, null), out read) ? read : value;
     }
 
-    public string b(string section, string key, string value)
+    public string GetString(string section, string key, string value)
     {
         string read;
         lock (values)
             return values.TryGetValue(section + "/" + key, out read) ? read : value;
     }
 
-    public bool c(string section, string key, bool value)
+    public bool GetBool(string section, string key, bool value)
     {
         bool read;
-        return bool.TryParse(b(section, key, null), out read) ? read : value;
+        return bool.TryParse(GetString(section, key, null), out read) ? read : value;
     }
 
-    public void d(string section, string key, string value)
+    public void Set(string section, string key, string value)
     {
         lock (values)
         {
@@ -61,9 +61,9 @@ public class SettingsStore
 }
 
 /// <summary>
-/// The texts (AppContext.f) of the chosen language, read from its file lang/CODE.txt of "key=text"
-/// lines. A key that the file does not hold stands for itself, and so does every key of the
-/// built-in language.
+/// The texts (AppContext.Texts) of the chosen language, read from its file lang/CODE.txt of
+/// "key=text" lines. A key that the file does not hold stands for itself, and so does every key of
+/// the built-in language.
 /// </summary>
 public class LanguageCatalog
 {
@@ -86,7 +86,7 @@ public class LanguageCatalog
     /// <summary>
     /// The languages offered, code to name: the built-in one and one per file in lang/.
     /// </summary>
-    public static Dictionary<string, string> f()
+    public static Dictionary<string, string> Languages()
     {
         var languages = new Dictionary<string, string> { { Module.c(17177, 24302, 0), Module.c(59008, 65840, 246) } };
         if (Directory.Exists(Folder))
@@ -97,12 +97,13 @@ public class LanguageCatalog
 
     private static string Folder
     {
-        get { return new Uri(AppContext.c() + "lang").LocalPath; }
+        get { return new Uri(AppContext.FolderUri() + "lang").LocalPath; }
     }
 }
 
 /// <summary>
-/// The connection profiles (AppContext.h), saved one name a line in a file of the program's folder.
+/// The connection profiles (AppContext.Profiles), saved one name a line in a file of the program's
+/// folder.
 /// </summary>
 public class ProfileStore
 {
@@ -115,24 +116,24 @@ public class ProfileStore
         profiles = File.Exists(file) ? File.ReadAllLines(file).Select(name => new ProfileEntry(name)).ToList() : new List<ProfileEntry>();
     }
 
-    public List<ProfileEntry> u()
+    public List<ProfileEntry> All()
     {
         return profiles;
     }
 
-    public void x(ProfileEntry profile)
+    public void Add(ProfileEntry profile)
     {
         profiles.Add(profile);
     }
 
-    public void w(ProfileEntry profile)
+    public void Remove(ProfileEntry profile)
     {
         profiles.Remove(profile);
     }
 
-    public void v()
+    public void Save()
     {
-        File.WriteAllLines(file, profiles.Select(profile => profile.k));
+        File.WriteAllLines(file, profiles.Select(profile => profile.Name));
     }
 }
 
@@ -141,10 +142,10 @@ public class ProfileEntry
     /// <summary>
     /// The profile's name.
     /// </summary>
-    public string k;
+    public string Name;
 
     public ProfileEntry(string name)
     {
-        k = name;
+        Name = name;
     }
 }

@@ -17,12 +17,12 @@ public class SettingsForm : Form
     {
         InitializeComponent();
         profile = entry;
-        nameBox.Text = entry.k;
+        nameBox.Text = entry.Name;
     }
 
     private void okButton_Click(object sender, EventArgs e)
     {
-        profile.k = nameBox.Text;
+        profile.Name = nameBox.Text;
         DialogResult = DialogResult.OK;
     }
 

@@ -8,18 +8,18 @@ using TTVProxy;
 using TTVProxy.TTVApi;
 
 /// <summary>
-/// What the forms reach through AppContext.g: one client of the TV service gives the channel list
-/// (c) and the guide (d); the records manager keeps the recordings (h) and numbers them (m).
+/// What the forms reach through AppContext.Service: one client of the TV service gives the channel
+/// list and the guide; the records manager keeps the recordings and numbers them.
 /// </summary>
 public class ServiceHub
 {
-    public readonly ServiceClient c, d;
-    public readonly RecordsManager h, m;
+    public readonly ServiceClient Client;
+    public readonly RecordsManager Recordings;
 
     public ServiceHub()
     {
-        c = d = new ServiceClient();
-        h = m = new RecordsManager();
+        Client = new ServiceClient();
+        Recordings = new RecordsManager();
     }
 }
 
@@ -84,7 +84,7 @@ namespace TTVProxy.TTVApi
         /// <summary>
         /// The channel list.
         /// </summary>
-        public List<Channel> f()
+        public List<Channel> GetChannels()
         {
             return JsonConvert.DeserializeObject<List<Channel>>(Get("channels?session=" + session));
         }
@@ -92,7 +92,7 @@ namespace TTVProxy.TTVApi
         /// <summary>
         /// The guide of one channel.
         /// </summary>
-        public List<Epg> j(int epgId)
+        public List<Epg> GetEpg(int epgId)
         {
             return JsonConvert.DeserializeObject<List<Epg>>(Get("epg?session=" + session + "&id=" + epgId));
         }
@@ -100,7 +100,7 @@ namespace TTVProxy.TTVApi
         private static string Get(string query)
         {
             using (var client = new WebClient { Encoding = Encoding.UTF8 })
-                return client.DownloadString(AppContext.e.b("service", "address", "http://127.0.0.1:8090/") + query);
+                return client.DownloadString(AppContext.Settings.GetString("service", "address", "http://127.0.0.1:8090/") + query);
         }
     }
 }
