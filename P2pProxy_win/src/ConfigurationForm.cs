@@ -537,7 +537,7 @@ public class ConfigurationForm : Form
         connectionTab.Text = Module.c(72293, 69404, 8);
         connectionTab.UseVisualStyleBackColor = true;
         // removeProfileButton
-        removeProfileButton.BackgroundImage = ImageResources.NinthBitmap;
+        removeProfileButton.BackgroundImage = ImageResources.RemoveBitmap;
         removeProfileButton.BackgroundImageLayout = ImageLayout.Stretch;
         removeProfileButton.Location = new Point(251, 105);
         removeProfileButton.Name = Module.c(59448, 64598, 161);
@@ -546,7 +546,7 @@ public class ConfigurationForm : Form
         removeProfileButton.UseVisualStyleBackColor = true;
         removeProfileButton.Click += new EventHandler(removeProfileButton_Click);
         // addProfileButton
-        addProfileButton.BackgroundImage = ImageResources.FourteenthBitmap;
+        addProfileButton.BackgroundImage = ImageResources.AddBitmap;
         addProfileButton.BackgroundImageLayout = ImageLayout.Stretch;
         addProfileButton.Location = new Point(227, 105);
         addProfileButton.Name = Module.c(2473, 7090, 215);
@@ -555,7 +555,7 @@ public class ConfigurationForm : Form
         addProfileButton.UseVisualStyleBackColor = true;
         addProfileButton.Click += new EventHandler(addProfileButton_Click);
         // editProfileButton
-        editProfileButton.BackgroundImage = ImageResources.TwelfthBitmap;
+        editProfileButton.BackgroundImage = ImageResources.EditBitmap;
         editProfileButton.BackgroundImageLayout = ImageLayout.Stretch;
         editProfileButton.Location = new Point(203, 105);
         editProfileButton.Name = Module.c(39424, 36660, 7);

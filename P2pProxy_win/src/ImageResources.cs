@@ -86,7 +86,7 @@ public class ImageResources
         }
     }
 
-    public static Bitmap QuaternaryBitmap
+    public static Bitmap ReadyBitmap
     {
         get
         {
@@ -110,7 +110,7 @@ public class ImageResources
         }
     }
 
-    public static Bitmap FifthBitmap
+    public static Bitmap StopBitmap
     {
         get
         {
@@ -134,7 +134,7 @@ public class ImageResources
         }
     }
 
-    public static Bitmap SeventhBitmap
+    public static Bitmap PendingBitmap
     {
         get
         {
@@ -150,7 +150,7 @@ public class ImageResources
         }
     }
 
-    public static Bitmap NinthBitmap
+    public static Bitmap RemoveBitmap
     {
         get
         {
@@ -166,7 +166,7 @@ public class ImageResources
         }
     }
 
-    public static Bitmap EleventhBitmap
+    public static Bitmap PauseBitmap
     {
         get
         {
@@ -174,7 +174,7 @@ public class ImageResources
         }
     }
 
-    public static Bitmap TwelfthBitmap
+    public static Bitmap EditBitmap
     {
         get
         {
@@ -190,7 +190,7 @@ public class ImageResources
         }
     }
 
-    public static Bitmap FourteenthBitmap
+    public static Bitmap AddBitmap
     {
         get
         {
@@ -198,7 +198,7 @@ public class ImageResources
         }
     }
 
-    public static Bitmap FifteenthBitmap
+    public static Bitmap RecordBitmap
     {
         get
         {
@@ -206,7 +206,7 @@ public class ImageResources
         }
     }
 
-    public static Icon SixteenthIcon
+    public static Icon RecordsIcon
     {
         get
         {
@@ -214,7 +214,7 @@ public class ImageResources
         }
     }
 
-    public static Icon SeventeenthIcon
+    public static Icon DeleteIcon
     {
         get
         {
@@ -238,7 +238,7 @@ public class ImageResources
         }
     }
 
-    public static Bitmap TwentiethBitmap
+    public static Bitmap OnlineBitmap
     {
         get
         {
@@ -262,7 +262,7 @@ public class ImageResources
         }
     }
 
-    public static Bitmap TwentyThirdBitmap
+    public static Bitmap LockBitmap
     {
         get
         {

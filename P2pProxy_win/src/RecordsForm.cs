@@ -41,21 +41,21 @@ public class RecordsForm : Form
 
         appContext = dataAccess;
 
-        Icon = ImageResources.SixteenthIcon;
+        Icon = ImageResources.RecordsIcon;
         addButton.BackgroundImage = ImageResources.MainIcon.ToBitmap();
-        deleteButton.BackgroundImage = ImageResources.SeventeenthIcon.ToBitmap();
+        deleteButton.BackgroundImage = ImageResources.DeleteIcon.ToBitmap();
 
-        toggleButton.Image = ImageResources.TwentyThirdBitmap;
-        pauseButton.Image = ImageResources.EleventhBitmap;
-        recordButton.Image = ImageResources.FifteenthBitmap;
-        stopButton.Image = ImageResources.FifthBitmap;
+        toggleButton.Image = ImageResources.LockBitmap;
+        pauseButton.Image = ImageResources.PauseBitmap;
+        recordButton.Image = ImageResources.RecordBitmap;
+        stopButton.Image = ImageResources.StopBitmap;
 
         addMenuItem.Image = ImageResources.MainIcon.ToBitmap();
-        deleteMenuItem.Image = ImageResources.SeventeenthIcon.ToBitmap();
-        toggleMenuItem.Image = ImageResources.TwentyThirdBitmap;
-        stopMenuItem.Image = ImageResources.FifthBitmap;
-        pauseMenuItem.Image = ImageResources.EleventhBitmap;
-        recordMenuItem.Image = ImageResources.FifteenthBitmap;
+        deleteMenuItem.Image = ImageResources.DeleteIcon.ToBitmap();
+        toggleMenuItem.Image = ImageResources.LockBitmap;
+        stopMenuItem.Image = ImageResources.StopBitmap;
+        pauseMenuItem.Image = ImageResources.PauseBitmap;
+        recordMenuItem.Image = ImageResources.RecordBitmap;
 
         toggleButton.Text = AppContext.Texts[Module.c(43236, 46364, 61)];
         pauseButton.Text = AppContext.Texts[Module.c(44152, 46977, 140)];
@@ -124,25 +124,25 @@ public class RecordsForm : Form
                 switch (cRecord.Status)
                 {
                     case RecordStatus.Stopped:
-                        row.Cells[0].Value = ImageResources.FifthBitmap;
+                        row.Cells[0].Value = ImageResources.StopBitmap;
                         break;
                     case RecordStatus.Paused:
-                        row.Cells[0].Value = ImageResources.EleventhBitmap;
+                        row.Cells[0].Value = ImageResources.PauseBitmap;
                         break;
                     case RecordStatus.Lock:
-                        row.Cells[0].Value = ImageResources.TwentyThirdBitmap;
+                        row.Cells[0].Value = ImageResources.LockBitmap;
                         break;
                     case RecordStatus.Running:
-                        row.Cells[0].Value = ImageResources.FifteenthBitmap;
+                        row.Cells[0].Value = ImageResources.RecordBitmap;
                         break;
                     case RecordStatus.Online:
-                        row.Cells[0].Value = ImageResources.TwentiethBitmap;
+                        row.Cells[0].Value = ImageResources.OnlineBitmap;
                         break;
                     case RecordStatus.Ready:
-                        row.Cells[0].Value = ImageResources.QuaternaryBitmap;
+                        row.Cells[0].Value = ImageResources.ReadyBitmap;
                         break;
                     default:
-                        row.Cells[0].Value = ImageResources.SeventhBitmap;
+                        row.Cells[0].Value = ImageResources.PendingBitmap;
                         break;
                 }
 
@@ -168,22 +168,22 @@ public class RecordsForm : Form
         switch (record.Status)
         {
             case RecordStatus.Stopped:
-                row.Cells[0].Value = ImageResources.FifthBitmap;
+                row.Cells[0].Value = ImageResources.StopBitmap;
                 break;
             case RecordStatus.Paused:
-                row.Cells[0].Value = ImageResources.EleventhBitmap;
+                row.Cells[0].Value = ImageResources.PauseBitmap;
                 break;
             case RecordStatus.Lock:
-                row.Cells[0].Value = ImageResources.TwentyThirdBitmap;
+                row.Cells[0].Value = ImageResources.LockBitmap;
                 break;
             case RecordStatus.Running:
-                row.Cells[0].Value = ImageResources.FifteenthBitmap;
+                row.Cells[0].Value = ImageResources.RecordBitmap;
                 break;
             case RecordStatus.Online:
-                row.Cells[0].Value = ImageResources.TwentiethBitmap;
+                row.Cells[0].Value = ImageResources.OnlineBitmap;
                 break;
             default:
-                row.Cells[0].Value = ImageResources.SeventhBitmap;
+                row.Cells[0].Value = ImageResources.PendingBitmap;
                 break;
         }
 
@@ -268,11 +268,11 @@ public class RecordsForm : Form
             // Stop needs one other than Pending, Lock or Stopped. Each menu item is shown only
             // when its button is enabled.
             toggleButton.Enabled = rRecord.Status == RecordStatus.Lock || rRecord.Status == RecordStatus.Pending;
-            toggleButton.Image = rRecord.Status == RecordStatus.Pending ? ImageResources.TwentyThirdBitmap : ImageResources.SeventhBitmap;
+            toggleButton.Image = rRecord.Status == RecordStatus.Pending ? ImageResources.LockBitmap : ImageResources.PendingBitmap;
             toggleButton.Text = rRecord.Status != RecordStatus.Pending ? AppContext.Texts[Module.c(15920, 23756, 224)] :
             AppContext.Texts[Module.c(51957, 55208, 128)];
             toggleMenuItem.Enabled = rRecord.Status == RecordStatus.Lock || rRecord.Status == RecordStatus.Pending;
-            toggleMenuItem.Image = rRecord.Status == RecordStatus.Pending ? ImageResources.TwentyThirdBitmap : ImageResources.SeventhBitmap;
+            toggleMenuItem.Image = rRecord.Status == RecordStatus.Pending ? ImageResources.LockBitmap : ImageResources.PendingBitmap;
             toggleMenuItem.Text = rRecord.Status == RecordStatus.Pending ? AppContext.Texts[Module.c(57487, 64252, 158)] :
             AppContext.Texts[Module.c(60360, 63098, 236)];
             toggleMenuItem.Visible = toggleButton.Enabled;
@@ -325,12 +325,12 @@ public class RecordsForm : Form
             // Pending becomes Lock and every other status becomes Pending; the button is only
             // enabled for these two states.
             rRecord.Status = rRecord.Status == RecordStatus.Pending ? RecordStatus.Lock : RecordStatus.Pending;
-            recordsGrid.CurrentRow.Cells[0].Value = rRecord.Status == RecordStatus.Pending ? ImageResources.SeventhBitmap : ImageResources.TwentyThirdBitmap;
-            toggleButton.Image = rRecord.Status == RecordStatus.Pending ? ImageResources.TwentyThirdBitmap : ImageResources.SeventhBitmap;
+            recordsGrid.CurrentRow.Cells[0].Value = rRecord.Status == RecordStatus.Pending ? ImageResources.PendingBitmap : ImageResources.LockBitmap;
+            toggleButton.Image = rRecord.Status == RecordStatus.Pending ? ImageResources.LockBitmap : ImageResources.PendingBitmap;
             toggleButton.Text = rRecord.Status != RecordStatus.Pending ?
             AppContext.Texts[Module.c(9555, 15726, 216)] :
             AppContext.Texts[Module.c(23632, 17998, 99)];
-            toggleMenuItem.Image = rRecord.Status == RecordStatus.Pending ? ImageResources.TwentyThirdBitmap : ImageResources.SeventhBitmap;
+            toggleMenuItem.Image = rRecord.Status == RecordStatus.Pending ? ImageResources.LockBitmap : ImageResources.PendingBitmap;
             toggleMenuItem.Text = rRecord.Status != RecordStatus.Pending ? AppContext.Texts[Module.c(304, 6564, 132)] :
             AppContext.Texts[Module.c(21216, 20493, 90)];
 
@@ -406,7 +406,7 @@ public class RecordsForm : Form
                     recordsGrid.CurrentRow.Cells[3].Value = rEnd.ToString();
                     
                     rRecord.Status = RecordStatus.Pending;
-                    recordsGrid.CurrentRow.Cells[0].Value = ImageResources.SeventhBitmap;
+                    recordsGrid.CurrentRow.Cells[0].Value = ImageResources.PendingBitmap;
 
                     ReloadFields(sender, new DataGridViewCellEventArgs(recordsGrid.CurrentCell.ColumnIndex, recordsGrid.CurrentCell.RowIndex));
                 }
