@@ -15,9 +15,9 @@ public class ChannelGuideForm : Form
 	private IContainer components;
 	private TreeView channelTree;
 
-	public ChannelGuideForm(AppContext k)
+	public ChannelGuideForm(AppContext context)
 	{
-		appContext = k;
+		appContext = context;
 		InitializeComponent();
 	}
 
@@ -26,33 +26,32 @@ public class ChannelGuideForm : Form
 		if (EpgSelected != null) EpgSelected(epg, channel);
 	}
 
-	private void ChannelGuideForm_Load(object k, EventArgs l)
+	private void ChannelGuideForm_Load(object sender, EventArgs e)
 	{
-		List<TTVProxy.TTVApi.Channel> m = appContext.Service.Client.GetChannels();
+		List<TTVProxy.TTVApi.Channel> channels = appContext.Service.Client.GetChannels();
 		// GroupBy keeps the order in which each category first appears in the channel list.
-		foreach (IGrouping<string, TTVProxy.TTVApi.Channel> group in m.GroupBy(new Func<TTVProxy.TTVApi.Channel, string>(GetGroupName)))
+		foreach (IGrouping<string, TTVProxy.TTVApi.Channel> group in channels.GroupBy(GetGroupName))
 		{
 			if (channelTree == null) break;
-			TreeNode treeNode2 = new TreeNode("") {
+			TreeNode groupNode = new TreeNode("") {
 				Tag = group.Key,
 				Text = group.Key
 			};
-			channelTree.Nodes.Add(treeNode2);
-			foreach (TTVProxy.TTVApi.Channel Channel in group)
+			channelTree.Nodes.Add(groupNode);
+			foreach (TTVProxy.TTVApi.Channel channel in group)
 			{
-				TreeNode treeNode = new TreeNode(" ");
-				treeNode.Tag = Channel;
-				treeNode.Text = Channel.name;
-				TreeNode item = treeNode;
-				treeNode2.Nodes.Add(item);
+				TreeNode channelNode = new TreeNode(" ");
+				channelNode.Tag = channel;
+				channelNode.Text = channel.name;
+				groupNode.Nodes.Add(channelNode);
 			}
 		}
 	}
 
-	private void channelTree_NodeMouseDoubleClick(object k, TreeNodeMouseClickEventArgs l)
+	private void channelTree_NodeMouseDoubleClick(object sender, TreeNodeMouseClickEventArgs e)
 	{
 		// A category node with no channels has nothing to open.
-		if (l.Node.GetNodeCount(true) == 0 && l.Node.Level == 0 && channelTree.SelectedNode != null)
+		if (e.Node.GetNodeCount(true) == 0 && e.Node.Level == 0 && channelTree.SelectedNode != null)
 		{
 			return;
 		}
@@ -63,8 +62,7 @@ public class ChannelGuideForm : Form
 		}
 		if (channelTree.SelectedNode != null)
 		{
-			TreeNode selectedNode = channelTree.SelectedNode;
-			if (selectedNode.Tag is TTVProxy.TTVApi.Epg)
+			if (channelTree.SelectedNode.Tag is TTVProxy.TTVApi.Epg)
 			{
 				// Programme nodes are only ever added under a channel node, so the parent's Tag is
 				// the channel.
@@ -73,63 +71,61 @@ public class ChannelGuideForm : Form
 		}
 	}
 
-	private static string GetGroupName(TTVProxy.TTVApi.Channel k)
+	private static string GetGroupName(TTVProxy.TTVApi.Channel channel)
 	{
-		return k.group_name;
+		return channel.group_name;
 	}
 
-	private void LoadEpg(TTVProxy.TTVApi.Channel k, TreeNode l)
+	private void LoadEpg(TTVProxy.TTVApi.Channel channel, TreeNode node)
 	{
-		List<TTVProxy.TTVApi.Epg> list = appContext.Service.Client.GetEpg(k.GetEpgId());
-		l.Nodes.Clear();
+		List<TTVProxy.TTVApi.Epg> list = appContext.Service.Client.GetEpg(channel.GetEpgId());
+		node.Nodes.Clear();
 		if (list.Count == 0)
 		{
-			TTVProxy.TTVApi.Epg val = new TTVProxy.TTVApi.Epg();
-			val.name = "";
-			val.StartTime = DateTime.Now;
+			TTVProxy.TTVApi.Epg epg = new TTVProxy.TTVApi.Epg();
+			epg.name = "";
+			epg.StartTime = DateTime.Now;
 			// The end is one tick before tomorrow's midnight, so a request at 21:15 gives a
 			// placeholder running from 21:15 to 23:59:59.9999999 today.
-			val.EndTime = DateTime.Today.AddDays(1.0).AddTicks(-1L);
-			val.channel_id = 0;
-			TTVProxy.TTVApi.Epg epg = val;
+			epg.EndTime = DateTime.Today.AddDays(1.0).AddTicks(-1L);
+			epg.channel_id = 0;
 			TreeNode emptyNode = new TreeNode(string.Format("", epg.StartTime.ToShortTimeString(), epg.EndTime.ToShortTimeString(), epg.name))
 			{
 				Tag = epg
 			};
-			channelTree.Invoke((MethodInvoker)delegate { l.Nodes.Add(emptyNode); });
+			channelTree.Invoke((MethodInvoker)delegate { node.Nodes.Add(emptyNode); });
 		}
 		else
 		{
 			// Only entries not yet ended are added, so a channel whose entries have all finished
 			// gets no children and no placeholder.
-			foreach (TTVProxy.TTVApi.Epg Epg in list.Where(new Func<TTVProxy.TTVApi.Epg, bool>(IsNotFinished)))
+			foreach (TTVProxy.TTVApi.Epg epg in list.Where(IsNotFinished))
 			{
-				string text2 = string.Format("", Epg.StartTime.ToShortTimeString(), Epg.EndTime.ToShortTimeString(), Epg.name);
-				TreeNode treeNode = new TreeNode(text2);
-				treeNode.Tag = Epg;
-				l.Nodes.Add(treeNode);
+				TreeNode programmeNode = new TreeNode(string.Format("", epg.StartTime.ToShortTimeString(), epg.EndTime.ToShortTimeString(), epg.name));
+				programmeNode.Tag = epg;
+				node.Nodes.Add(programmeNode);
 			}
 		}
-		channelTree.Invoke((MethodInvoker)l.Toggle);
+		channelTree.Invoke((MethodInvoker)node.Toggle);
 	}
 
-	private void channelTree_AfterSelect(object k, TreeViewEventArgs l)
+	private void channelTree_AfterSelect(object sender, TreeViewEventArgs e)
 	{
 	}
 
-	private static bool IsNotFinished(TTVProxy.TTVApi.Epg k)
+	private static bool IsNotFinished(TTVProxy.TTVApi.Epg epg)
 	{
 		// An entry ending exactly now still counts as not finished.
-		return k.EndTime >= DateTime.Now;
+		return epg.EndTime >= DateTime.Now;
 	}
 
-	protected override void Dispose(bool k)
+	protected override void Dispose(bool disposing)
 	{
-		if (k && components != null)
+		if (disposing && components != null)
 		{
 			components.Dispose();
 		}
-		base.Dispose(k);
+		base.Dispose(disposing);
 	}
 
 	private void InitializeComponent()
