@@ -80,10 +80,10 @@ public class ConfigurationForm : Form
     /// The context is stored after InitializeComponent, but nothing reads it until Load, so the
     /// order is harmless.
     /// </summary>
-    public ConfigurationForm(AppContext ae)
+    public ConfigurationForm(AppContext context)
     {
         InitializeComponent();
-        context = ae;
+        this.context = context;
     }
 
     private void ConfigurationForm_Load(object sender, EventArgs e)

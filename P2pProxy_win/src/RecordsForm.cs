@@ -35,11 +35,11 @@ public class RecordsForm : Form
     private System.Windows.Forms.DataGridViewTextBoxColumn startColumn;
     private System.Windows.Forms.DataGridViewTextBoxColumn endColumn;
 
-    public RecordsForm(AppContext dataAccess)
+    public RecordsForm(AppContext context)
     {
         InitializeComponent();
 
-        appContext = dataAccess;
+        appContext = context;
 
         Icon = ImageResources.RecordsIcon;
         addButton.BackgroundImage = ImageResources.MainIcon.ToBitmap();
@@ -72,12 +72,11 @@ public class RecordsForm : Form
         startColumn.HeaderText = AppContext.Texts[Module.c(3702, 3130, 79)];
         endColumn.HeaderText = AppContext.Texts[Module.c(25026, 32667, 135)];
 
-        var timer = new Timer();
+        refreshTimer = new Timer();
         // 1273 ms, about 1.3 s between refreshes.
-        timer.Interval = 1273;
-        timer.Enabled = true;
-        refreshTimer = timer;
-        refreshTimer.Tick += Timer;
+        refreshTimer.Interval = 1273;
+        refreshTimer.Enabled = true;
+        refreshTimer.Tick += RefreshRows;
         refreshTimer.Start();
     }
 
@@ -85,7 +84,7 @@ public class RecordsForm : Form
     /// Removes rows whose record is gone, adds rows for new records, then refreshes every remaining
     /// row.
     /// </summary>
-    private void Timer(object sender, EventArgs e)
+    private void RefreshRows(object sender, EventArgs e)
     {
         List<DataGridViewRow> deleted;
         List<Records> added;
@@ -199,8 +198,7 @@ public class RecordsForm : Form
         row.Cells[3].Value = record.End.ToString();
         recordsGrid.Columns[3].DefaultCellStyle.Format = Module.c(20969, 20473, 111);
       
-        var rows = recordsGrid.Rows;
-        lock (rows)
+        lock (recordsGrid.Rows)
         {
             recordsGrid.Rows.Add(row);
         }
@@ -208,8 +206,7 @@ public class RecordsForm : Form
 
     private void DeleteRow(DataGridViewRow row)
     {
-        var rows = recordsGrid.Rows;
-        lock (rows)
+        lock (recordsGrid.Rows)
         {
             recordsGrid.Rows.Remove(row);
         }
@@ -217,9 +214,9 @@ public class RecordsForm : Form
 
     private void AddRecord(object sender, EventArgs e)
     {
-        ChannelGuideForm dr = new ChannelGuideForm(appContext);
-        dr.EpgSelected += new ChannelGuideForm.EpgSelectedHandler(Add);
-        dr.Show();
+        ChannelGuideForm guide = new ChannelGuideForm(appContext);
+        guide.EpgSelected += new ChannelGuideForm.EpgSelectedHandler(Add);
+        guide.Show();
     }
 
     private void Add(Epg aEpg, Channel aChannel)
@@ -285,7 +282,7 @@ public class RecordsForm : Form
         }
     }
 
-    private void OnProccess(object sender, EventArgs e)
+    private void RecordsForm_Load(object sender, EventArgs e)
     {
         if (!appContext.IsLoggedIn())
         {
@@ -298,7 +295,7 @@ public class RecordsForm : Form
 
         // Fills the grid once at load, so it does not stay empty until the first tick about 1.3 s
         // later.
-        Timer(sender, e);
+        RefreshRows(sender, e);
     }
 
     private void OnOpening(object sender, EventArgs e)
@@ -348,7 +345,7 @@ public class RecordsForm : Form
         }
     }
 
-    private void OnLock(object sender, EventArgs e)
+    private void OnRecord(object sender, EventArgs e)
     {
         if (recordsGrid.CurrentRow == null) return;
 
@@ -488,7 +485,7 @@ public class RecordsForm : Form
         this.recordButton.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
         this.recordButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
         this.recordButton.UseVisualStyleBackColor = true;
-        this.recordButton.Click += OnLock;
+        this.recordButton.Click += OnRecord;
 
         this.pauseButton.FlatAppearance.BorderSize = 0;
         this.pauseButton.FlatAppearance.MouseOverBackColor = System.Drawing.SystemColors.ControlLight;
@@ -615,7 +612,7 @@ public class RecordsForm : Form
         this.recordMenuItem.Name = Module.c(26142, 30559, 149);
         this.recordMenuItem.Size = new System.Drawing.Size(153, 22);
         this.recordMenuItem.Text = Module.c(15365, 8715, 126);
-        this.recordMenuItem.Click += OnLock;
+        this.recordMenuItem.Click += OnRecord;
 
         this.stopMenuItem.Name = Module.c(15598, 8921, 10);
         this.stopMenuItem.Size = new System.Drawing.Size(153, 22);
@@ -656,7 +653,7 @@ public class RecordsForm : Form
         this.Text = Module.c(5444, 2458, 137);
 
         this.FormClosed += OnClose;
-        this.Load += OnProccess;
+        this.Load += RecordsForm_Load;
         this.toolbarPanel.ResumeLayout(false);
         ((System.ComponentModel.ISupportInitialize)(this.recordsGrid)).EndInit();
         this.recordsMenu.ResumeLayout(false);
