@@ -80,7 +80,7 @@ namespace Updater
 
             if (dataStream != null)
             {
-                int readed = dataStream.Read(buff, 0, 0xFFFF);
+                int readed = dataStream.Read(buff, 0, buff.Length);
                 while (readed > 0)
                 {
                     fs.Write(buff, 0, readed);
@@ -93,7 +93,7 @@ namespace Updater
                     {
                         Console.WriteLine("Загрузка обновления: {0}/{1}", loaded, response.ContentLength);
                     }
-                    readed = dataStream.Read(buff, 0, 65535);
+                    readed = dataStream.Read(buff, 0, buff.Length);
                 }
                 fs.Close();
             }

@@ -295,29 +295,29 @@ public class KeyMapper
     {
         // Maps the value computed from name to a type name. Names that give the same value always
         // get the same result.
-        int num1 = Module.ComputeCrc32(name);
+        int crc = Module.ComputeCrc32(name);
 
-        if (num1 == -33961527)
+        if (crc == -33961527)
         {
             return "ChannelGuideForm";
         }
 
-        if (num1 == 832661736)
+        if (crc == 832661736)
         {
             return "ConfigurationForm";
         }
 
-        if (num1 == 968107572)
+        if (crc == 968107572)
         {
             return "RecordsForm";
         }
 
-        if (num1 == -1244318978)
+        if (crc == -1244318978)
         {
             return "SettingsForm";
         }
 
-        if (num1 == 1857430138)
+        if (crc == 1857430138)
         {
             return "ImageResources";
         }
